@@ -1,0 +1,14 @@
+using CsvHelper.Configuration;
+
+namespace Polar.NameExplorer.Internal
+{
+    /// <summary>
+    /// Holds no state or behaviour, and constructing it has no effect.
+    /// </summary>
+    internal class ConfigurationAnalytics
+    {
+        public ConfigurationAnalytics()
+        {
+        }
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Polar.NameExplorer.Internal
+{
+    internal class MiddleNameListVerifyEnrichG4
+    {
+        /// <summary>
+        /// Each middle phrase is checked twice, once by the first-name verifier and once by the
+        /// last-name verifier, through the pairs made by PrepareMiddletNameField.
+        /// </summary>
+        public static void VerifyEnrich(ParseName parseName, ParamBagData paramBagData)
+        {
+            if (parseName.MiddletNameField == null || !parseName.MiddletNameField.NamePhrases.Any())
+            {
+                return;
+            }
+            // This must run before the loop, because the loop dispatches on the Type values set
+            // here. Each call doubles the list again, so 2 phrases become 4 and then 8 on a second
+            // call.
+            PrepareMiddletNameField(parseName.MiddletNameField);
+
+            foreach (var namePhrase in parseName.MiddletNameField.NamePhrases)
+            {
+                if (namePhrase.Type == NamePhraseData.TypeConst.middlefirstname)
+                {
+                    FirstNameListVerifyEnrichG4.VerifyEnrichOneNamePhrase(namePhrase, paramBagData);
+                }
+                else if (namePhrase.Type == NamePhraseData.TypeConst.middlelastname)
+                {
+                    LastNameListVerifyEnrichG4.VerifyEnrichOneNamePhrase(namePhrase, paramBagData);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Originals keep their order and come first, then their clones in the same order, so A, B
+        /// become A, B, A', B'.
+        /// </summary>
+        private static void PrepareMiddletNameField(NameFieldData middletNameField)
+        {
+            if (!middletNameField.NamePhrases.Any())
+            {
+                return;
+            }
+            List<NamePhraseData> oldNamePhrases = new List<NamePhraseData>();
+            List<NamePhraseData> cNamePhrases = new List<NamePhraseData>();
+
+            foreach (NamePhraseData p1 in middletNameField.NamePhrases)
+            {
+                oldNamePhrases.Add(p1);
+                var p2 = Clone(p1);
+                cNamePhrases.Add(p2);
+            }
+
+            middletNameField.NamePhrases.Clear();
+            middletNameField.NamePhrases.AddRange(oldNamePhrases);
+            middletNameField.NamePhrases.AddRange(cNamePhrases);
+        }
+
+        /// <summary>
+        /// This also changes the source: the original is retyped as middlefirstname and the copy
+        /// becomes middlelastname.
+        /// </summary>
+        public static NamePhraseData Clone(NamePhraseData namePhraseData)
+        {
+            var cNamePhrase = new NamePhraseData()
+            {
+                Begin = namePhraseData.Begin,
+                End = namePhraseData.End,
+                Text = namePhraseData.Text,
+                Type = namePhraseData.Type,
+            };
+
+            foreach (var nameToken in namePhraseData.NameTokens)
+            {
+                var cNameToken = Clone(nameToken);
+                cNamePhrase.NameTokens.Add(cNameToken);
+            }
+
+            namePhraseData.Type = NamePhraseData.TypeConst.middlefirstname;
+            cNamePhrase.Type = NamePhraseData.TypeConst.middlelastname;
+
+            return cNamePhrase;
+        }
+
+
+
+        /// <summary>
+        /// Only span, text and type are copied, so enrichment data already on the token does not
+        /// carry over.
+        /// </summary>
+        public static NameTokenData Clone(NameTokenData nameTokenData)
+        {
+            var cNameToken = new NameTokenData()
+            {
+                Begin = nameTokenData.Begin,
+                End = nameTokenData.End,
+                Text = nameTokenData.Text,
+                Type = nameTokenData.Type,
+            };
+
+            return cNameToken;
+        }
+    }
+}

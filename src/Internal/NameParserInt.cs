@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+
+namespace Polar.NameExplorer.Internal
+{
+    internal class NameParserInt
+    {
+        /// <summary>
+        /// Always returns exactly one capture, even when parsing fails. In that case PersonNameData
+        /// holds only the original text.
+        /// </summary>
+        public static List<CaptureNameData> ParseName(string inFullName)
+        {
+            CaptureNameData presult = ParseOneFullNameInternal(inFullName);
+            return new List<CaptureNameData> { presult };
+        }
+
+        /// <summary>
+        /// Begin and End cover the whole raw input with End inclusive: "Jan Kowal" gives 0 and 8,
+        /// and an empty input gives End -1. Positions refer to the raw input, not the prepared
+        /// text.
+        /// </summary>
+        private static CaptureNameData ParseOneFullNameInternal(string fullName)
+        {
+            string preparedFullName = PrepareFullName(fullName);
+
+            if (string.IsNullOrWhiteSpace(preparedFullName))
+            {
+                CaptureNameData cd = new CaptureNameData();
+                cd.PersonNameData = new PersonNameData { Original = fullName };
+                cd.Begin = 0;
+                cd.End = fullName.Length-1;
+                cd.PersonNameData.ParseName.OriginalName = fullName;
+                return cd;
+            }
+
+            PersonNameData personNameData = FullNameParser.ParseFullNameSimple(preparedFullName);
+
+            if (personNameData == null)
+            {
+                CaptureNameData cd = new CaptureNameData();
+                cd.PersonNameData = new PersonNameData { Original = fullName };
+                cd.Begin = 0;
+                cd.End = fullName.Length - 1;
+                cd.PersonNameData.ParseName.OriginalName = fullName;
+                return cd;
+            }
+
+            CaptureNameData capturedName = new CaptureNameData();
+            capturedName.PersonNameData = personNameData;
+            capturedName.Begin = 0;
+            capturedName.End = fullName.Length - 1;
+            capturedName.PersonNameData.ParseName.OriginalName = fullName;
+            return capturedName;
+        }
+
+        /// <summary>
+        /// Splits on whitespace and the listed punctuation, rejoins with single spaces, then trims
+        /// spaces, dots, apostrophes and hyphens. For example, "Smith,  John." becomes "Smith
+        /// John".
+        /// </summary>
+        private static string PrepareFullName(string fullName)
+        {
+            string[] splittedWord = fullName.Split(_wordSpliter, StringSplitOptions.RemoveEmptyEntries);
+
+            string result = string.Join(' ', splittedWord);
+
+            // A trailing initial such as "K." or "J.R." would lose its dot, so only the start is
+            // trimmed. "Smith John K." stays as is.
+            if (IsExcepiton(splittedWord)) 
+            {
+                result = result.TrimStart(_trimExtBeginEndChars);
+            }
+            else
+            {
+                result = result.Trim(_trimExtBeginEndChars);
+            }
+
+            return result;
+        }
+
+        private static bool IsExcepiton(string[] splitetedWord)
+        {
+            // A single word is never treated as ending in an initial.
+            if (splitetedWord.Length < 2) 
+            {
+                return false;
+            }
+
+            var lastWord = splitetedWord[splitetedWord.Length - 1];
+
+            if (!string.IsNullOrWhiteSpace(lastWord) && lastWord.Length == 2 && char.IsUpper(lastWord[0]) && lastWord[1] == '.')
+            {
+                return true;
+            }
+            if (!string.IsNullOrWhiteSpace(lastWord) && 
+                lastWord.Length == 4 && char.IsUpper(lastWord[0]) && lastWord[1] == '.' && char.IsUpper(lastWord[2]) && lastWord[3] == '.')
+            {
+                return true;
+            }
+            
+            return false;
+        }
+
+
+        /// <summary>
+        ///     Words spliters
+        /// </summary>
+        private static char[] _wordSpliter
+        {
+            get;
+            set;
+        } = new[] { ' ', '/', '\\', ',', '@', '\n', '\r', '\t', '!', '"', '#', '$', '%', '&', '(', ')', '*', '+', ':', ';', '<', '=', '>', '?', '[', ']', '^', '_', '`', '{', '|', '}', '~' };
+
+        /// <summary>
+        ///     Trim on Begin and End personName
+        /// </summary>
+        private static char[] _trimExtBeginEndChars
+        {
+            get;
+            set;
+        } = new[] { ' ', '.', '\'', '-' };
+    }
+}

@@ -1,0 +1,52 @@
+using Polar.NameExplorer.Internal;
+using System;
+using System.Linq;
+
+namespace Polar.NameExplorer.Internal
+{
+    internal class ParseNameTreeCountryDataBuilder
+    {
+        /// <summary>
+        /// Middle names go first. Middle-first phrases use the first-name country lists and
+        /// middle-last phrases use the last-name lists. Alternates get the same treatment as the
+        /// main parse. Any exception is swallowed, including the one from a null parseName, and
+        /// leaves partial data.
+        /// </summary>
+        internal static void BuildCountryDataOfParseNameTree(ParseName parseName, ParamBagData paramBagData)
+        {
+            try
+            {
+                MiddleNameBUilder(parseName.MiddletNameField, paramBagData);
+
+                NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(parseName?.FirstNameField?.NamePhrases, paramBagData.NameLists.FirstNamesCountries, paramBagData);
+                NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(parseName?.LastNameField?.NamePhrases, paramBagData.NameLists.LastNamesCountries, paramBagData);
+
+                if (parseName.AlternateParseNames != null)
+                {
+                    if (parseName.AlternateParseNames.Any())
+                    {
+                        foreach (var alternateParseName in parseName.AlternateParseNames)
+                        {
+                            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(alternateParseName?.FirstNameField?.NamePhrases, paramBagData.NameLists.FirstNamesCountries, paramBagData);
+                            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(alternateParseName?.LastNameField?.NamePhrases, paramBagData.NameLists.LastNamesCountries, paramBagData);
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// A null field is skipped. A null NamePhrases list throws, and the caller swallows it.
+        /// </summary>
+        private static void MiddleNameBUilder(NameFieldData middletNameField, ParamBagData paramBagData)
+        {
+            if (middletNameField == null)
+                return;
+            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(middletNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlefirstname), paramBagData.NameLists.FirstNamesCountries, paramBagData);
+            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(middletNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlelastname), paramBagData.NameLists.LastNamesCountries, paramBagData);
+        }
+    }
+}
