@@ -65,7 +65,7 @@ namespace Polar.NameExplorer
         internal List<CaptureNameData> ExtractNamesExt(string inOriginalText, ParamBagData paramBagData)
         {
             var isPointBeforeFilter = true;
-            List<CaptureNameData> resultNgram = null;
+            List<CaptureNameData> resultNgram = new List<CaptureNameData>();
             if (paramBagData.ConfigNameExtractor.UseNgramTextParser)
             {
                 resultNgram = NameNgramExtractor.ExtractNamesOverNgram(inOriginalText, paramBagData);
@@ -84,8 +84,8 @@ namespace Polar.NameExplorer
                 resultPosNer = MLExtractor.Extract(inOriginalText, paramBagData.NameLists, paramBagData.ConfigNameExtractor);
             }
 
-            // Either list may be null here when its parser is switched off, and it is passed on as
-            // is.
+            // The n-gram list is empty when its parser is switched off, and the ML list is null
+            // when the ML parser is switched off.
             var ngramOverPosNer = resultNgram;
             // ML results are merged into the n-gram list. Only that list goes on through the rest
             // of the pipeline.

@@ -1,5 +1,3 @@
-using Polar.NameExplorer.InternalProtoPersist;
-
 namespace Polar.NameExplorer.Internal {
     /// <summary>
     /// Used to store config for names extractors.

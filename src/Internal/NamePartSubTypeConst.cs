@@ -1,0 +1,7 @@
+namespace Polar.NameExplorer.Internal
+{
+    internal static class NamePartSubTypeConst
+    {
+        public static string original { get; set; } = "original";
+    }
+}

@@ -1,0 +1,79 @@
+using System.Linq;
+using Xunit;
+
+namespace Polar.NameExplorer.Tests
+{
+    public class ExtractNamesTests
+    {
+        private const string Text = "We met Dr. John Smith and Maria Garcia at the old library near the station.";
+
+        public ExtractNamesTests()
+        {
+            TestLicence.Register();
+        }
+
+        private static void AssertJohnSmithAndMariaGarcia(ResultNames result)
+        {
+            Assert.Equal(new[] { "John Smith", "Maria Garcia" }, result.ParseNames.Select(d => d.FullName));
+
+            var john = result.ParseNames[0];
+            Assert.Equal("Dr. John Smith", Text.Substring(john.Begin, john.End - john.Begin + 1));
+            Assert.Equal("Dr.", john.Title);
+            Assert.Equal(GenderConst.m, john.GenderData.Gender);
+
+            var maria = result.ParseNames[1];
+            Assert.Equal("Maria Garcia", Text.Substring(maria.Begin, maria.End - maria.Begin + 1));
+            Assert.Null(maria.Title);
+            Assert.Equal(GenderConst.f, maria.GenderData.Gender);
+
+            foreach (var name in result.ParseNames)
+            {
+                Assert.True(name.PointScoreNameData.TotalNamePoints > 0.6);
+                Assert.Contains("US", name.CountryData.FirstNameCountryPhrases.Single().CountryElements.Select(d => d.Country));
+                Assert.Contains("US", name.CountryData.LastNameCountryPhrases.Single().CountryElements.Select(d => d.Country));
+            }
+        }
+
+        [Fact]
+        public void ExtractNames_FindsTheNamesWithDataFromTheLists()
+        {
+            AssertJohnSmithAndMariaGarcia(new Analytics().ExtractNames(Text));
+        }
+
+        [Fact]
+        public void ExtractNames_WithOneParserOff_FindsTheNamesAndKeepsTheInstanceConfig()
+        {
+            var analytics = new Analytics();
+            var instanceConfig = analytics.ConfigNameExtractor;
+
+            AssertJohnSmithAndMariaGarcia(analytics.ExtractNames(Text, new ConfigNameExtractorData { UseMlPosNerParser = false }));
+            AssertJohnSmithAndMariaGarcia(analytics.ExtractNames(Text, new ConfigNameExtractorData { UseNgramTextParser = false }));
+
+            Assert.Same(instanceConfig, analytics.ConfigNameExtractor);
+            Assert.True(instanceConfig.UseNgramTextParser && instanceConfig.UseMlPosNerParser);
+        }
+
+        [Fact]
+        public void MlPath_RunsOnlyOnLongEnoughTextAndWithAnMlParserOn()
+        {
+            const string shortText = "We met John Smith in Paris.";
+            var analytics = new Analytics();
+
+            Assert.Empty(analytics.ExtractNames(shortText, new ConfigNameExtractorData { UseNgramTextParser = false }).ParseNames);
+            Assert.Empty(analytics.ExtractNames(shortText, new ConfigNameExtractorData { UseNgramTextParser = false, MinTextSizeForStartML = 10, UseMlNerParser = false, UseMlPosParser = false }).ParseNames);
+
+            var result = analytics.ExtractNames(shortText, new ConfigNameExtractorData { UseNgramTextParser = false, MinTextSizeForStartML = 10 });
+            Assert.Equal("John Smith", Assert.Single(result.ParseNames).FullName);
+        }
+
+        [Fact]
+        public void ExtractNames_DropsANameWhosePrefixDoesNotFitItsLastName()
+        {
+            var result = new Analytics().ExtractNames("In the old town we met Anna van der Berg and later Peter van Rossi at the station.");
+
+            var name = Assert.Single(result.ParseNames);
+            Assert.Equal("Anna", name.FirstName);
+            Assert.Equal("van der Berg", name.LastName);
+        }
+    }
+}
