@@ -54,6 +54,14 @@ namespace Polar.NameExplorer.Tests
         }
 
         [Fact]
+        public void ExtractNames_ReturnsOnlyNamesStrictlyAboveTheThreshold()
+        {
+            var result = new Analytics().ExtractNames(Text, new ConfigNameExtractorData { ScoreTrasholdExtractor = 1 });
+
+            Assert.Empty(result.ParseNames);
+        }
+
+        [Fact]
         public void MlPath_RunsOnlyOnLongEnoughTextAndWithAnMlParserOn()
         {
             const string shortText = "We met John Smith in Paris.";
