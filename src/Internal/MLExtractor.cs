@@ -12,9 +12,7 @@ namespace Polar.NameExplorer.Internal
     {
         private static readonly string[] _nerEntityTypes = { "Person", "Organization", "Location" };
 
-        private static readonly object _lockObject = new object();
-
-        private static Pipeline _pipeline;
+        private static readonly Pipeline _pipeline = Pipeline.For(Language.English);
 
         /// <summary>
         /// Empty when the text is shorter than MinTextSizeForStartML or both ML parsers are off.
@@ -30,7 +28,7 @@ namespace Polar.NameExplorer.Internal
             }
 
             var document = new Document(text, Language.English);
-            GetPipeline().ProcessSingle(document);
+            _pipeline.ProcessSingle(document);
 
             if (config.UseMlNerParser)
             {
@@ -64,18 +62,6 @@ namespace Polar.NameExplorer.Internal
             }
 
             return captureNames;
-        }
-
-        private static Pipeline GetPipeline()
-        {
-            lock (_lockObject)
-            {
-                if (_pipeline == null)
-                {
-                    _pipeline = Pipeline.For(Language.English);
-                }
-                return _pipeline;
-            }
         }
     }
 }
