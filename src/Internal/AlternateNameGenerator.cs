@@ -36,8 +36,8 @@ namespace Polar.NameExplorer.Internal
 
             flagFirstLastNameField = true;
 
-            // now last name
-            for (int i = 0; i < finalParseName.Count(); i++)
+            // now last name, over the items collected so far and not over the ones it adds
+            for (int i = 0, count = finalParseName.Count(); i < count; i++)
             {
                 if (finalParseName[i].LastNameField.NamePhrases.Count() >= 2)
                 {
@@ -46,7 +46,8 @@ namespace Polar.NameExplorer.Internal
 
             }
 
-            inParseName.AlternateParseNames.AddRange(finalParseName);
+            // The items kept for the last-name pass are already among the alternates.
+            inParseName.AlternateParseNames.AddRange(finalParseName.Where(d => !almostFinalParseName.Contains(d)));
         }
 
         /// <summary>

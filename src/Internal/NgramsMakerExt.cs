@@ -71,11 +71,11 @@ namespace Polar.NameExplorer.Internal
                 {
                     ngramPacks.Add(ngramPackData);
 
-                    // The next pack starts at the last word of this pack's shortest ngram, which
-                    // is word i+1 for bigrams. End - length + 1 is that word's first character.
+                    // The next pack starts at word i+1, so its search starts right after word i,
+                    // the first word of this pack's shortest ngram.
                     var firstNgram = ngramPackData.Ngrams.First();
-                    string lastWord = firstNgram.Words.Last();
-                    positionOfNgramSetInText = firstNgram.End - lastWord.Length + 1;
+                    string firstWord = firstNgram.Words.First();
+                    positionOfNgramSetInText = firstNgram.Begin + firstWord.Length;
                 }
             }
             return ngramPacks;

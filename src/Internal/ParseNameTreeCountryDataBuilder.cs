@@ -27,6 +27,7 @@ namespace Polar.NameExplorer.Internal
                     {
                         foreach (var alternateParseName in parseName.AlternateParseNames)
                         {
+                            MiddleNameBUilder(alternateParseName?.MiddletNameField, paramBagData);
                             NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(alternateParseName?.FirstNameField?.NamePhrases, paramBagData.NameLists.FirstNamesCountries, paramBagData);
                             NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(alternateParseName?.LastNameField?.NamePhrases, paramBagData.NameLists.LastNamesCountries, paramBagData);
                         }

@@ -112,8 +112,11 @@ namespace Polar.NameExplorer.Internal
                 {
                     CalculateOneNameTokenPosition(nameToken, inOriginalText, begin, endMain, shiftPosition);
                     // The next token is searched only after this one, which keeps tokens in text
-                    // order.
-                    begin = nameToken.End + 1;
+                    // order. A token not found leaves the start point where it was.
+                    if (nameToken.End != -1)
+                    {
+                        begin = nameToken.End + 1;
+                    }
                 }
 
                 // The phrase span runs from its first token's Begin to its last token's End.

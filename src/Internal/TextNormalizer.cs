@@ -206,9 +206,9 @@ namespace Polar.NameExplorer.Internal {
             return outText.ToString();
         }
         /// <summary>
-        /// Collapses runs of spaces and tabs into one space, and maps "\r\n" and lone '\r' to '\n':
-        /// "a \t b\r\nc" gives "a b\nc". Ends are not trimmed; null or empty input is returned
-        /// unchanged.
+        /// Collapses runs of spaces and tabs into one space, and with normalizeNewLine maps "\r\n"
+        /// and lone '\r' to '\n': "a \t b\r\nc" gives "a b\nc". Ends are not trimmed; null or
+        /// empty input is returned unchanged.
         /// </summary>
         public static string ReplaceMultipleSpaceWithOneWhiteSpace(string inText, bool normalizeNewLine = true) {
             if (inText == null || inText.Length <= 0) { return inText; }
@@ -218,7 +218,7 @@ namespace Polar.NameExplorer.Internal {
 
             for (int index = 0; index < inText.Length; index++) {
                 char c = inText[index];
-                if(c == '\r') {
+                if(c == '\r' && normalizeNewLine) {
                     // A '\r' followed by '\n' is dropped here; the '\n' is appended on the next
                     // step.
                     if (index + 1 >= inText.Length || inText[index + 1] != '\n') {

@@ -30,20 +30,20 @@ namespace Polar.NameExplorer.Internal
             {
                 if (addedCharBeforeDelimiterChar)
                 {
-                    if (_delimiterChars.Contains(inText[0]))
+                    if (_delimiterChars.Contains(inText[i]))
                     {
-                        subString.Append(inText[0]);
+                        subString.Append(inText[i]);
                     }
                 }
                 else
                 {
-                    if (_delimiterChars.Contains(inText[0]))
+                    if (_delimiterChars.Contains(inText[i]))
                     {
                         addedCharBeforeDelimiterChar = true;
                     }
                     else
                     {
-                        subString.Append(inText[0]);
+                        subString.Append(inText[i]);
                     }
                 }
 
@@ -69,9 +69,9 @@ namespace Polar.NameExplorer.Internal
             {
                 if (!addedCharsFlag)
                 {
-                    if (_delimiterChars.Contains(inText[0]))
+                    if (_delimiterChars.Contains(inText[i]))
                     {
-                        subString.Append(inText[0]);
+                        subString.Append(inText[i]);
                         clearMetaDataFlag = false;
                     }
                     else
@@ -82,9 +82,9 @@ namespace Polar.NameExplorer.Internal
                 }
                 else
                 {
-                    if (_delimiterChars.Contains(inText[0]))
+                    if (_delimiterChars.Contains(inText[i]))
                     {
-                        subString.Append(inText[0]);
+                        subString.Append(inText[i]);
                     }
                     else
                     {

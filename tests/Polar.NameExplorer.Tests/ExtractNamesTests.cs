@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Polar.NameExplorer.Internal;
 using Xunit;
 
 namespace Polar.NameExplorer.Tests
@@ -72,6 +74,26 @@ namespace Polar.NameExplorer.Tests
 
             var result = analytics.ExtractNames(shortText, new ConfigNameExtractorData { UseNgramTextParser = false, MinTextSizeForStartML = 10 });
             Assert.Equal("John Smith", Assert.Single(result.ParseNames).FullName);
+        }
+
+        [Fact]
+        public void CalculatePosition_AfterATokenNotFoundInTheCapture_SearchesOnInsideIt()
+        {
+            const string text = "Smith met Anna Smith";
+            var lastNameField = new NameFieldData();
+            foreach (var word in new[] { "Anne", "Smith" })
+            {
+                var phrase = new NamePhraseData { Text = word };
+                phrase.NameTokens.Add(new NameTokenData { Text = word });
+                lastNameField.NamePhrases.Add(phrase);
+            }
+            var capture = new CaptureNameData { Begin = 10, End = 19, PersonNameData = new PersonNameData() };
+            capture.PersonNameData.ParseName.LastNameField = lastNameField;
+
+            PositionCalculatorConceptG4.CalculatePosition(new List<CaptureNameData> { capture }, text);
+
+            Assert.Equal(-1, lastNameField.NamePhrases[0].Begin);
+            Assert.Equal(15, lastNameField.NamePhrases[1].Begin);
         }
 
         [Fact]
