@@ -16,7 +16,7 @@ namespace Polar.NameExplorer
         /// <summary>
         /// Internal, and never part of ParsedName or FullName.
         /// </summary>
-        internal NameFieldData MiddletNameField { get; set; }
+        internal NameFieldData MiddleNameField { get; set; }
 
         public NameFieldData LastNameField { get; set; }
 

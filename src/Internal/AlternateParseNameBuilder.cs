@@ -37,7 +37,7 @@ namespace Polar.NameExplorer.Internal
             // redistribute middle phrases between first and last only.
             List<NamePhraseData> namePhrases = ParseNameHelper.FlaterToNamePhrases(new[] {
                 parseName.FirstNameField,
-                parseName.MiddletNameField,
+                parseName.MiddleNameField,
                 parseName.LastNameField
                  });
 

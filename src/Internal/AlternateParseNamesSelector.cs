@@ -64,7 +64,7 @@ namespace Polar.NameExplorer.Internal
         {
             destinationParseName.TitleField = sourceParseName.TitleField;
             destinationParseName.FirstNameField = sourceParseName.FirstNameField;
-            destinationParseName.MiddletNameField = sourceParseName.MiddletNameField;
+            destinationParseName.MiddleNameField = sourceParseName.MiddleNameField;
             destinationParseName.LastNameField = sourceParseName.LastNameField;
             destinationParseName.QualifierField = sourceParseName.QualifierField;
             destinationParseName.ScoreAlternateName = sourceParseName.ScoreAlternateName;

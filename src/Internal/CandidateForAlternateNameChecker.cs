@@ -18,12 +18,12 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         private static bool IsMiddleNameFieldCandidateForALternateName(ParseName parseName)
         {
-            if (parseName.MiddletNameField == null || !parseName.MiddletNameField.NamePhrases.Any())
+            if (parseName.MiddleNameField == null || !parseName.MiddleNameField.NamePhrases.Any())
             {
                 return false;
             }
 
-            if (!parseName.MiddletNameField.NamePhrases.SelectMany(d => d.NameTokens).ToList()
+            if (!parseName.MiddleNameField.NamePhrases.SelectMany(d => d.NameTokens).ToList()
                 .Any(d => d.Type == NameTokenData.TypeConst.name))
             {
                 return false;

@@ -106,7 +106,7 @@ internal class EnricherDataWithML {
             var nameFields = ngram.PersonNameData.ParseName;
             var nameTokens = ParseNameHelper.FlaterToNameTokens(new NameFieldData[] {
                 nameFields.FirstNameField,
-                nameFields.MiddletNameField,
+                nameFields.MiddleNameField,
                 nameFields.LastNameField
             });
 
@@ -126,7 +126,7 @@ internal class EnricherDataWithML {
         var nameFields = ngramCaptureNameData.PersonNameData.ParseName;
 
         var nameTokens = ParseNameHelper.FlaterToNameTokens(new NameFieldData[] { nameFields.FirstNameField,
-            nameFields.MiddletNameField, nameFields.LastNameField });
+            nameFields.MiddleNameField, nameFields.LastNameField });
 
         return TransferMLToAllNamePhrases(mlCaptureNameData, nameTokens);
     }
@@ -158,7 +158,7 @@ internal class EnricherDataWithML {
         var nameFields = ngramCaptureNameData.PersonNameData.ParseName;
 
         var nameTokens = ParseNameHelper.FlaterToNameTokens(new NameFieldData[] { nameFields.FirstNameField,
-            nameFields.MiddletNameField, nameFields.LastNameField });
+            nameFields.MiddleNameField, nameFields.LastNameField });
 
         return TransferSpecificMLToNamePhrases(mlCaptureNameData, nameTokens);
     }

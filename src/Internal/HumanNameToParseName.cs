@@ -32,10 +32,10 @@ namespace Polar.NameExplorer.Internal
             
             if (!string.IsNullOrWhiteSpace(parsed.Middle))
             {
-                parseName.MiddletNameField = new NameFieldData();
+                parseName.MiddleNameField = new NameFieldData();
                 
                 List<NamePhraseData> namePhraseDataList2 = SplitTextToManyNamePhrases(parsed.Middle, NameTokenData.TypeConst.name);
-                parseName.MiddletNameField.NamePhrases.AddRange(namePhraseDataList2);
+                parseName.MiddleNameField.NamePhrases.AddRange(namePhraseDataList2);
             }
 
             // With prefixes, the last-name field is created even when the base is blank, and the

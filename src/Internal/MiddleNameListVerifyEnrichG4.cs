@@ -8,20 +8,20 @@ namespace Polar.NameExplorer.Internal
     {
         /// <summary>
         /// Each middle phrase is checked twice, once by the first-name verifier and once by the
-        /// last-name verifier, through the pairs made by PrepareMiddletNameField.
+        /// last-name verifier, through the pairs made by PrepareMiddleNameField.
         /// </summary>
         public static void VerifyEnrich(ParseName parseName, ParamBagData paramBagData)
         {
-            if (parseName.MiddletNameField == null || !parseName.MiddletNameField.NamePhrases.Any())
+            if (parseName.MiddleNameField == null || !parseName.MiddleNameField.NamePhrases.Any())
             {
                 return;
             }
             // This must run before the loop, because the loop dispatches on the Type values set
             // here. Each call doubles the list again, so 2 phrases become 4 and then 8 on a second
             // call.
-            PrepareMiddletNameField(parseName.MiddletNameField);
+            PrepareMiddleNameField(parseName.MiddleNameField);
 
-            foreach (var namePhrase in parseName.MiddletNameField.NamePhrases)
+            foreach (var namePhrase in parseName.MiddleNameField.NamePhrases)
             {
                 if (namePhrase.Type == NamePhraseData.TypeConst.middlefirstname)
                 {
@@ -38,25 +38,25 @@ namespace Polar.NameExplorer.Internal
         /// Originals keep their order and come first, then their clones in the same order, so A, B
         /// become A, B, A', B'.
         /// </summary>
-        private static void PrepareMiddletNameField(NameFieldData middletNameField)
+        private static void PrepareMiddleNameField(NameFieldData middleNameField)
         {
-            if (!middletNameField.NamePhrases.Any())
+            if (!middleNameField.NamePhrases.Any())
             {
                 return;
             }
             List<NamePhraseData> oldNamePhrases = new List<NamePhraseData>();
             List<NamePhraseData> cNamePhrases = new List<NamePhraseData>();
 
-            foreach (NamePhraseData p1 in middletNameField.NamePhrases)
+            foreach (NamePhraseData p1 in middleNameField.NamePhrases)
             {
                 oldNamePhrases.Add(p1);
                 var p2 = Clone(p1);
                 cNamePhrases.Add(p2);
             }
 
-            middletNameField.NamePhrases.Clear();
-            middletNameField.NamePhrases.AddRange(oldNamePhrases);
-            middletNameField.NamePhrases.AddRange(cNamePhrases);
+            middleNameField.NamePhrases.Clear();
+            middleNameField.NamePhrases.AddRange(oldNamePhrases);
+            middleNameField.NamePhrases.AddRange(cNamePhrases);
         }
 
         /// <summary>

@@ -13,10 +13,10 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         public static bool MiddleNamesConclusion(ParseName parseName, ParamBagData paramBagData)
         {
-            if (parseName.MiddletNameField == null || !parseName.MiddletNameField.NamePhrases.Any())
+            if (parseName.MiddleNameField == null || !parseName.MiddleNameField.NamePhrases.Any())
                 return false;
-            List<NamePhraseData> middleFirstNames = parseName.MiddletNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlefirstname);
-            List<NamePhraseData> middleLastNames = parseName.MiddletNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlelastname);
+            List<NamePhraseData> middleFirstNames = parseName.MiddleNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlefirstname);
+            List<NamePhraseData> middleLastNames = parseName.MiddleNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlelastname);
             if (!middleFirstNames.Any() && !middleLastNames.Any())
                 return false;
             if (middleFirstNames.Count != middleLastNames.Count)

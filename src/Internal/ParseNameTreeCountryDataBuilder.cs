@@ -16,7 +16,7 @@ namespace Polar.NameExplorer.Internal
         {
             try
             {
-                MiddleNameBUilder(parseName.MiddletNameField, paramBagData);
+                MiddleNameBuilder(parseName.MiddleNameField, paramBagData);
 
                 NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(parseName?.FirstNameField?.NamePhrases, paramBagData.NameLists.FirstNamesCountries, paramBagData);
                 NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(parseName?.LastNameField?.NamePhrases, paramBagData.NameLists.LastNamesCountries, paramBagData);
@@ -27,7 +27,7 @@ namespace Polar.NameExplorer.Internal
                     {
                         foreach (var alternateParseName in parseName.AlternateParseNames)
                         {
-                            MiddleNameBUilder(alternateParseName?.MiddletNameField, paramBagData);
+                            MiddleNameBuilder(alternateParseName?.MiddleNameField, paramBagData);
                             NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(alternateParseName?.FirstNameField?.NamePhrases, paramBagData.NameLists.FirstNamesCountries, paramBagData);
                             NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(alternateParseName?.LastNameField?.NamePhrases, paramBagData.NameLists.LastNamesCountries, paramBagData);
                         }
@@ -42,12 +42,12 @@ namespace Polar.NameExplorer.Internal
         /// <summary>
         /// A null field is skipped. A null NamePhrases list throws, and the caller swallows it.
         /// </summary>
-        private static void MiddleNameBUilder(NameFieldData middletNameField, ParamBagData paramBagData)
+        private static void MiddleNameBuilder(NameFieldData middleNameField, ParamBagData paramBagData)
         {
-            if (middletNameField == null)
+            if (middleNameField == null)
                 return;
-            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(middletNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlefirstname), paramBagData.NameLists.FirstNamesCountries, paramBagData);
-            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(middletNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlelastname), paramBagData.NameLists.LastNamesCountries, paramBagData);
+            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(middleNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlefirstname), paramBagData.NameLists.FirstNamesCountries, paramBagData);
+            NamePhraseCountryDataBuilder.BuildNamePhraseCountryElements(middleNameField.NamePhrases.FindAll(d => d.Type == NamePhraseData.TypeConst.middlelastname), paramBagData.NameLists.LastNamesCountries, paramBagData);
         }
     }
 }

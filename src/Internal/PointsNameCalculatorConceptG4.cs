@@ -48,7 +48,7 @@ namespace Polar.NameExplorer.Internal
             }
 
            NameTokensScorePointsCalculation(parseName.FirstNameField?.NamePhrases);
-           NameTokensScorePointsCalculation(parseName.MiddletNameField?.NamePhrases);
+           NameTokensScorePointsCalculation(parseName.MiddleNameField?.NamePhrases);
            NameTokensScorePointsCalculation(parseName.LastNameField?.NamePhrases);
         }
 

@@ -24,7 +24,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         internal static void ShiftPosition(ParseName parseName, int shiftPosition)
         {
-            var nameTokens = ParseNameHelper.FlaterToNameTokens(parseName.TitleField, parseName.FirstNameField, parseName.MiddletNameField, parseName.LastNameField, parseName.QualifierField);
+            var nameTokens = ParseNameHelper.FlaterToNameTokens(parseName.TitleField, parseName.FirstNameField, parseName.MiddleNameField, parseName.LastNameField, parseName.QualifierField);
             foreach (var nameToken in nameTokens)
             {
                 if (nameToken.ValidatedPart == null)
@@ -36,7 +36,7 @@ namespace Polar.NameExplorer.Internal
                 nameToken.End = shiftPosition + nameToken.End;
             }
 
-            var namePhrases = ParseNameHelper.FlaterToNamePhrases(parseName.TitleField, parseName.FirstNameField, parseName.MiddletNameField, parseName.LastNameField, parseName.QualifierField);
+            var namePhrases = ParseNameHelper.FlaterToNamePhrases(parseName.TitleField, parseName.FirstNameField, parseName.MiddleNameField, parseName.LastNameField, parseName.QualifierField);
             foreach (var namePhrase in namePhrases)
             {
                 CalculateOneNamePhraseDataPosition(namePhrase);
@@ -65,8 +65,8 @@ namespace Polar.NameExplorer.Internal
                 begin = beginX + 1;
             }
 
-            CalculateNameTokenPosition(parseName.MiddletNameField, inOriginalText, begin, endMain, shiftPosition);
-            beginX = GetEndNameFieldData(parseName.MiddletNameField);
+            CalculateNameTokenPosition(parseName.MiddleNameField, inOriginalText, begin, endMain, shiftPosition);
+            beginX = GetEndNameFieldData(parseName.MiddleNameField);
             if (beginX != -1)
             {
                 begin = beginX + 1;
