@@ -40,7 +40,7 @@ namespace Polar.NameExplorer
             if (!LicenserInternal.IsActiveLicenseValid()) { throw new ApplicationException(LicenserInternal.InvalidKeyMessage); }
 
             var paramBagData = SelectParamBag(inConfigNameExtractorData);
-            var result = ParseNameHelper.Tranfer(ExtractNamesExt(inText, paramBagData));
+            var result = ParseNameHelper.Transfer(ExtractNamesExt(inText, paramBagData));
 
             return result;
         }
@@ -126,7 +126,7 @@ namespace Polar.NameExplorer
 
             AnalyticsCore.Conclude(resul_0, paramBagData);
 
-            var result = ParseNameHelper.Tranfer(ConverterG4.ConvertFromG4(resul_0));
+            var result = ParseNameHelper.Transfer(ConverterG4.ConvertFromG4(resul_0));
 
             return result;
         }

@@ -35,7 +35,7 @@ namespace Polar.NameExplorer.Internal
         {
             // First, middle and last phrases are flattened into one sequence, so alternates
             // redistribute middle phrases between first and last only.
-            List<NamePhraseData> namePhrases = ParseNameHelper.FlaterToNamePhrases(new[] {
+            List<NamePhraseData> namePhrases = ParseNameHelper.FlattenToNamePhrases(new[] {
                 parseName.FirstNameField,
                 parseName.MiddleNameField,
                 parseName.LastNameField

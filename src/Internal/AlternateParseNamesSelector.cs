@@ -44,7 +44,7 @@ namespace Polar.NameExplorer.Internal
 
                 // The winner's field objects are shared, not copied, and the winner is not kept
                 // among the alternates.
-                ApplayWinerParseName(alternateParseNamesSorted?.FirstOrDefault().Item3, parseName);
+                ApplyWinnerParseName(alternateParseNamesSorted?.FirstOrDefault().Item3, parseName);
 
                 List<ParseName> newAlternates = new List<ParseName>();
                 for (int i = 1; i < alternateParseNamesSorted.Count; i++)
@@ -60,7 +60,7 @@ namespace Polar.NameExplorer.Internal
             }
         }
 
-        private static void ApplayWinerParseName(ParseName sourceParseName, ParseName destinationParseName)
+        private static void ApplyWinnerParseName(ParseName sourceParseName, ParseName destinationParseName)
         {
             destinationParseName.TitleField = sourceParseName.TitleField;
             destinationParseName.FirstNameField = sourceParseName.FirstNameField;

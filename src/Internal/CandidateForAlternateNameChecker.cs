@@ -16,7 +16,7 @@ namespace Polar.NameExplorer.Internal
         /// Needs a middle field with at least one name-type token, plus a first or last field made
         /// only of name-type tokens.
         /// </summary>
-        private static bool IsMiddleNameFieldCandidateForALternateName(ParseName parseName)
+        private static bool IsMiddleNameFieldCandidateForAlternateName(ParseName parseName)
         {
             if (parseName.MiddleNameField == null || !parseName.MiddleNameField.NamePhrases.Any())
             {
@@ -59,7 +59,7 @@ namespace Polar.NameExplorer.Internal
         /// any other phrase resets the counter. For example, name, title, name, name gives 2 and
         /// passes.
         /// </summary>
-        private static bool IsNameFieldCandidateForALternateName(NameFieldData nameField)
+        private static bool IsNameFieldCandidateForAlternateName(NameFieldData nameField)
         {
             if (nameField.NamePhrases.Count() <= 1)
             {

@@ -37,7 +37,7 @@ internal class EnricherDataWithML {
             if (ml_contained.Any()) {
                 //assign pos data found 1 as per ml all found.
                 foreach (var item in ml_contained) {
-                    if (TranferPosNerDataToAllNamePartsConceptG4(mlCaptureNameData, item)) {
+                    if (TransferPosNerDataToAllNamePartsConceptG4(mlCaptureNameData, item)) {
                         isMlRecFound = true;
                     }
                 }
@@ -49,7 +49,7 @@ internal class EnricherDataWithML {
             //assign pos data found 2
             if (ml_container.Any()) {
                 foreach (var item in ml_container) {
-                    if (TranferPosNerDataToSpecificNamePartsConceptG4(mlCaptureNameData, item)) {
+                    if (TransferPosNerDataToSpecificNamePartsConceptG4(mlCaptureNameData, item)) {
                         isMlRecFound = true;
                     }
                 }
@@ -79,7 +79,7 @@ internal class EnricherDataWithML {
 
                         // The capture is tagged from its own ML data, so its tokens carry tags
                         // just like matched n-grams.
-                        if (TranferPosNerDataToAllNamePartsConceptG4(mlCaptureNameData, mlCaptureNameData)) {
+                        if (TransferPosNerDataToAllNamePartsConceptG4(mlCaptureNameData, mlCaptureNameData)) {
                             isMlRecFound = true;
                         }
                     }
@@ -104,7 +104,7 @@ internal class EnricherDataWithML {
 
         foreach (var ngram in ngramCaptureNames) {
             var nameFields = ngram.PersonNameData.ParseName;
-            var nameTokens = ParseNameHelper.FlaterToNameTokens(new NameFieldData[] {
+            var nameTokens = ParseNameHelper.FlattenToNameTokens(new NameFieldData[] {
                 nameFields.FirstNameField,
                 nameFields.MiddleNameField,
                 nameFields.LastNameField
@@ -122,10 +122,10 @@ internal class EnricherDataWithML {
     /// Assign NerEntityTypes, PosTagType to NameField type.
     /// </summary>
     /// <returns>true if found a word in ml bag.</returns>
-    internal static bool TranferPosNerDataToAllNamePartsConceptG4(CaptureNameData mlCaptureNameData, CaptureNameData ngramCaptureNameData) {
+    internal static bool TransferPosNerDataToAllNamePartsConceptG4(CaptureNameData mlCaptureNameData, CaptureNameData ngramCaptureNameData) {
         var nameFields = ngramCaptureNameData.PersonNameData.ParseName;
 
-        var nameTokens = ParseNameHelper.FlaterToNameTokens(new NameFieldData[] { nameFields.FirstNameField,
+        var nameTokens = ParseNameHelper.FlattenToNameTokens(new NameFieldData[] { nameFields.FirstNameField,
             nameFields.MiddleNameField, nameFields.LastNameField });
 
         return TransferMLToAllNamePhrases(mlCaptureNameData, nameTokens);
@@ -154,10 +154,10 @@ internal class EnricherDataWithML {
     /// Assign NerEntityTypes, PosTagType to NameField type.
     /// </summary>
     /// <returns>true if found a word in ml bag.</returns>
-    private static bool TranferPosNerDataToSpecificNamePartsConceptG4(CaptureNameData mlCaptureNameData, CaptureNameData ngramCaptureNameData) {
+    private static bool TransferPosNerDataToSpecificNamePartsConceptG4(CaptureNameData mlCaptureNameData, CaptureNameData ngramCaptureNameData) {
         var nameFields = ngramCaptureNameData.PersonNameData.ParseName;
 
-        var nameTokens = ParseNameHelper.FlaterToNameTokens(new NameFieldData[] { nameFields.FirstNameField,
+        var nameTokens = ParseNameHelper.FlattenToNameTokens(new NameFieldData[] { nameFields.FirstNameField,
             nameFields.MiddleNameField, nameFields.LastNameField });
 
         return TransferSpecificMLToNamePhrases(mlCaptureNameData, nameTokens);

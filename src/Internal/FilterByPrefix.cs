@@ -36,7 +36,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         private static bool IsValidByPrefixRuleCriteria(CaptureNameData captureName)
         {
-            var nameTokensAll = ParseNameHelper.FlaterToNameTokens(captureName.PersonNameData.ParseName.LastNameField);
+            var nameTokensAll = ParseNameHelper.FlattenToNameTokens(captureName.PersonNameData.ParseName.LastNameField);
             var prefixTokens = nameTokensAll.FindAll(d => d.Type == NameTokenData.TypeConst.prefixe);
             //There are no prefixes
             if (!prefixTokens.Any())

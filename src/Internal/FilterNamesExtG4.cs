@@ -37,8 +37,8 @@ namespace Polar.NameExplorer.Internal
                     continue;
                 if (String.IsNullOrWhiteSpace(captureNameData.PersonNameData.ParseName.LastName))
                     continue;
-                if (IsHaveForbidenChar(captureNameData.PersonNameData.ParseName.FullName) ||
-                    IsHaveForbidenChar(captureNameData.PersonNameData.ParseName.ParsedName))
+                if (HasForbiddenChar(captureNameData.PersonNameData.ParseName.FullName) ||
+                    HasForbiddenChar(captureNameData.PersonNameData.ParseName.ParsedName))
                     continue;
                 // A word longer than two characters that contains a period rejects the name.
                 // Initials such as "J." pass.
@@ -52,7 +52,7 @@ namespace Polar.NameExplorer.Internal
             return captureNameDatasTemp;
         }
 
-        private static bool IsHaveForbidenChar(string text)
+        private static bool HasForbiddenChar(string text)
         {
             if (text.IndexOfAny(_forbiden) != -1)
                 return true;

@@ -63,9 +63,9 @@ namespace Polar.NameExplorer.Internal
             if (string.IsNullOrWhiteSpace(parsed.First) || string.IsNullOrWhiteSpace(parsed.LastBase))
                 return false;
 
-            // Must run after the blank checks, because FilterByUperCaseFirstChar reads First[0]
+            // Must run after the blank checks, because FilterByUpperCaseFirstChar reads First[0]
             // and LastBase[0] directly.
-            if (!RuleNameFilter.FilterByUperCaseFirstChar(parsed)) return false;
+            if (!RuleNameFilter.FilterByUpperCaseFirstChar(parsed)) return false;
 
             return true;
         }

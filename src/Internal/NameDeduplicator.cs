@@ -19,11 +19,11 @@ namespace Polar.NameExplorer.Internal
         {
             var finalResults = new List<CaptureNameData>();
 
-            if (DeleteSubsetsIteratiron(sourceNames, finalResults))
+            if (DeleteSubsetsIteration(sourceNames, finalResults))
             {
                 var finalResults_retry = new List<CaptureNameData>();
 
-                DeleteSubsetsIteratiron(finalResults, finalResults_retry);
+                DeleteSubsetsIteration(finalResults, finalResults_retry);
 
                 return DeleteDuplicateByFullName(finalResults_retry);
             }
@@ -62,7 +62,7 @@ namespace Polar.NameExplorer.Internal
             return tmpResul;
         }
 
-        private static bool DeleteSubsetsIteratiron(List<CaptureNameData> sourceNames, List<CaptureNameData> finalResults)
+        private static bool DeleteSubsetsIteration(List<CaptureNameData> sourceNames, List<CaptureNameData> finalResults)
         {
             var isHaveRemovedItem = false;
             foreach (var captureNameData in sourceNames)
@@ -73,14 +73,14 @@ namespace Polar.NameExplorer.Internal
                 {
                     // The result is assigned rather than combined, so it reflects only the last
                     // top-level capture that had children.
-                    isHaveRemovedItem = DeduplicateChildsFromThisItem(sourceNames, finalResults, captureNameData);
+                    isHaveRemovedItem = DeduplicateChildrenFromThisItem(sourceNames, finalResults, captureNameData);
                 }
             }
 
             return isHaveRemovedItem;
         }
 
-        private static bool DeduplicateChildsFromThisItem(
+        private static bool DeduplicateChildrenFromThisItem(
             List<CaptureNameData> sourceNames,
             List<CaptureNameData> finalResults,
             CaptureNameData captureNameData )
@@ -115,7 +115,7 @@ namespace Polar.NameExplorer.Internal
             {
                 try
                 {
-                    var namesTokens = ParseNameHelper.FlaterFullNameToNameTokens(candidate.PersonNameData.ParseName);
+                    var namesTokens = ParseNameHelper.FlattenFullNameToNameTokens(candidate.PersonNameData.ParseName);
                     namesTokens = namesTokens.FindAll(_ => _.Type == NameTokenData.TypeConst.name);
                     if (!namesTokens.All(_ => _.CountryElements != null && _.CountryElements.Any())) return false;
                     
@@ -181,7 +181,7 @@ namespace Polar.NameExplorer.Internal
         }
 
         
-        private static bool DeduplicateChildsFromThisItemOLD(
+        private static bool DeduplicateChildrenFromThisItemOLD(
             List<CaptureNameData> sourceNames,
             List<CaptureNameData> finalResults,
             CaptureNameData captureNameData )
@@ -263,7 +263,7 @@ namespace Polar.NameExplorer.Internal
 
             foreach (var candidate in candidates)
             {
-                var candidatne = ParseNameHelper.FlaterFullNameToNameTokens(candidate.PersonNameData.ParseName).FindAll(_ => _.Type == NameTokenData.TypeConst.name);
+                var candidatne = ParseNameHelper.FlattenFullNameToNameTokens(candidate.PersonNameData.ParseName).FindAll(_ => _.Type == NameTokenData.TypeConst.name);
 
                 if (candidatne.All(_ => _.ValidatedPart.IsInNameList)) result.Add(candidate);
             }
@@ -272,11 +272,11 @@ namespace Polar.NameExplorer.Internal
 
         }
 
-        private static CaptureNameData CheckAndChodeBasedIsAllInNameList(List<CaptureNameData> candidates)
+        private static CaptureNameData CheckAndChooseBasedIsAllInNameList(List<CaptureNameData> candidates)
         {
             var find = candidates.OrderByDescending(_ => _.PersonNameData.ParseName.FullName.Length).FirstOrDefault();
 
-            if (ParseNameHelper.FlaterFullNameToNameTokens(find.PersonNameData.ParseName).FindAll(_ => _.Type == NameTokenData.TypeConst.name).All(_ => _.ValidatedPart.IsInNameList))
+            if (ParseNameHelper.FlattenFullNameToNameTokens(find.PersonNameData.ParseName).FindAll(_ => _.Type == NameTokenData.TypeConst.name).All(_ => _.ValidatedPart.IsInNameList))
             {
                 return find;
             }

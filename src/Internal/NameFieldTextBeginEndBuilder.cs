@@ -12,13 +12,13 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         internal static void BuildTextBeginEndOfWholeParseNameTree(ParseName parseName, ParamBagData paramBagData)
         {
-            BuildTreeFlateredAllToOne(parseName.TitleField);
+            BuildTreeFlattenedAllToOne(parseName.TitleField);
 
             BuildTextBeginEndOfNameField(parseName.FirstNameField);
 
             BuildTextBeginEndOfNameField(parseName.LastNameField);
 
-            BuildTreeFlateredAllToOne(parseName.QualifierField);
+            BuildTreeFlattenedAllToOne(parseName.QualifierField);
 
             BuildBeginEndOfParseName(parseName);
         }
@@ -128,7 +128,7 @@ namespace Polar.NameExplorer.Internal
         /// Text is rebuilt from the tokens and its Type is not set. The field then copies that
         /// single phrase.
         /// </summary>
-        private static void BuildTreeFlateredAllToOne(NameFieldData nameField)
+        private static void BuildTreeFlattenedAllToOne(NameFieldData nameField)
         {
             if (nameField == null || nameField.NamePhrases == null || !nameField.NamePhrases.Any())
             {

@@ -50,7 +50,7 @@ namespace Polar.NameExplorer.Internal
             var tempNgrams= new List<NgramData>();
             foreach (NgramData ngramData in ngrams)
             {
-                if (MinimumCriteriaForNameCandidats(ngramData.Words))
+                if (MinimumCriteriaForNameCandidates(ngramData.Words))
                 {
                     tempNgrams.Add(ngramData);
                 }
@@ -85,7 +85,7 @@ namespace Polar.NameExplorer.Internal
         /// A candidate needs at least two words, and at least two of them must start with an
         /// upper-case letter and be two or more characters long.
         /// </summary>
-        private static bool MinimumCriteriaForNameCandidats(List<string> ngram)
+        private static bool MinimumCriteriaForNameCandidates(List<string> ngram)
         {
             if (ngram == null || !ngram.Any() || ngram.Count <= 1)
             {

@@ -67,7 +67,7 @@ namespace Polar.NameExplorer.Internal
 
             // A trailing initial such as "K." or "J.R." would lose its dot, so only the start is
             // trimmed. "Smith John K." stays as is.
-            if (IsExcepiton(splittedWord)) 
+            if (IsException(splittedWord)) 
             {
                 result = result.TrimStart(_trimExtBeginEndChars);
             }
@@ -79,7 +79,7 @@ namespace Polar.NameExplorer.Internal
             return result;
         }
 
-        private static bool IsExcepiton(string[] splitetedWord)
+        private static bool IsException(string[] splitetedWord)
         {
             // A single word is never treated as ending in an initial.
             if (splitetedWord.Length < 2) 

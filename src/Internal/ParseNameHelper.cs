@@ -9,7 +9,7 @@ namespace Polar.NameExplorer.Internal
         /// Collects tokens from the first-name and last-name fields only, first name first. Middle,
         /// title and qualifier tokens are left out. Neither field is null-checked here.
         /// </summary>
-        internal static List<NameTokenData> FlaterFullNameToNameTokens(ParseName parseName)
+        internal static List<NameTokenData> FlattenFullNameToNameTokens(ParseName parseName)
         {
             List<NameTokenData> nameTokenDataList = new List<NameTokenData>();
 
@@ -23,7 +23,7 @@ namespace Polar.NameExplorer.Internal
         /// Joins tokens from each given field in argument order. Null fields and fields without
         /// phrases are skipped.
         /// </summary>
-        internal static List<NameTokenData> FlaterToNameTokens(params NameFieldData[] nameFieldData)
+        internal static List<NameTokenData> FlattenToNameTokens(params NameFieldData[] nameFieldData)
         {
             var nameTokenDataList = new List<NameTokenData>();
             
@@ -42,7 +42,7 @@ namespace Polar.NameExplorer.Internal
         /// Copies each capture's Begin and End onto its PersonNameData before collecting the
         /// ParseName, so the items of the input list are changed.
         /// </summary>
-        public static ResultNames Tranfer(List<CaptureNameData> captureNames)
+        public static ResultNames Transfer(List<CaptureNameData> captureNames)
         {
             ResultNames resultNames = new ResultNames();
             foreach (CaptureNameData captureName in captureNames)
@@ -56,10 +56,10 @@ namespace Polar.NameExplorer.Internal
         }
 
         /// <summary>
-        /// Skips nulls the same way as FlaterToNameTokens, but keeps whole phrases instead of their
+        /// Skips nulls the same way as FlattenToNameTokens, but keeps whole phrases instead of their
         /// tokens.
         /// </summary>
-        internal static List<NamePhraseData> FlaterToNamePhrases(params NameFieldData[] nameFieldData)
+        internal static List<NamePhraseData> FlattenToNamePhrases(params NameFieldData[] nameFieldData)
         {
             List<NamePhraseData> namePhraseDataList = new List<NamePhraseData>();
 

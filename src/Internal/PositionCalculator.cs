@@ -114,7 +114,7 @@ namespace Polar.NameExplorer.Internal
                 else
                 {
                     // The in-order search failed, so a looser placement is tried before giving up.
-                    RescuringCalcPositionOfOneNgramData(words, namePartData, inOriginalText, beginMain, endMain);
+                    RescueCalcPositionOfOneNgramData(words, namePartData, inOriginalText, beginMain, endMain);
                 }
             }
             // The shift is also applied to -1 values. With shift 0, as in every call shown,
@@ -128,7 +128,7 @@ namespace Polar.NameExplorer.Internal
         /// or reordered words can still be placed. It fails if any word is missing or ends past
         /// endMain.
         /// </summary>
-        private static void RescuringCalcPositionOfOneNgramData(List<string> words, NamePartData namePartData,
+        private static void RescueCalcPositionOfOneNgramData(List<string> words, NamePartData namePartData,
             string inOriginalText, int beginMain, int endMain)
         {
             List<int> positions = new List<int>();

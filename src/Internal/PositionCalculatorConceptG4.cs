@@ -24,7 +24,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         internal static void ShiftPosition(ParseName parseName, int shiftPosition)
         {
-            var nameTokens = ParseNameHelper.FlaterToNameTokens(parseName.TitleField, parseName.FirstNameField, parseName.MiddleNameField, parseName.LastNameField, parseName.QualifierField);
+            var nameTokens = ParseNameHelper.FlattenToNameTokens(parseName.TitleField, parseName.FirstNameField, parseName.MiddleNameField, parseName.LastNameField, parseName.QualifierField);
             foreach (var nameToken in nameTokens)
             {
                 if (nameToken.ValidatedPart == null)
@@ -36,7 +36,7 @@ namespace Polar.NameExplorer.Internal
                 nameToken.End = shiftPosition + nameToken.End;
             }
 
-            var namePhrases = ParseNameHelper.FlaterToNamePhrases(parseName.TitleField, parseName.FirstNameField, parseName.MiddleNameField, parseName.LastNameField, parseName.QualifierField);
+            var namePhrases = ParseNameHelper.FlattenToNamePhrases(parseName.TitleField, parseName.FirstNameField, parseName.MiddleNameField, parseName.LastNameField, parseName.QualifierField);
             foreach (var namePhrase in namePhrases)
             {
                 CalculateOneNamePhraseDataPosition(namePhrase);
@@ -174,7 +174,7 @@ namespace Polar.NameExplorer.Internal
 
         }
 
-        private static void RescuringCalcPositionOfOneNgramData(List<string> words, NamePartData namePartData, string inOriginalText, int beginMain, int endMain)
+        private static void RescueCalcPositionOfOneNgramData(List<string> words, NamePartData namePartData, string inOriginalText, int beginMain, int endMain)
         {
             var beginWords = new List<int>();
             bool notFind = false;

@@ -7,7 +7,7 @@ namespace Polar.NameExplorer.Internal
     {
         /// <summary>
         /// Every rule must hold, and the first failure rejects the name. The blank checks come
-        /// before FilterByUperCaseFirstChar, which indexes First and LastBase directly.
+        /// before FilterByUpperCaseFirstChar, which indexes First and LastBase directly.
         /// </summary>
         public static bool FilterByMajorRules(NameParser.HumanName parsed, string inFullName)
         {
@@ -21,7 +21,7 @@ namespace Polar.NameExplorer.Internal
                 || string.IsNullOrWhiteSpace(parsed.LastBase))
                 return false;
 
-            if (!FilterByUperCaseFirstChar(parsed)) 
+            if (!FilterByUpperCaseFirstChar(parsed)) 
                 return false;
 
             // One-letter first and last names pass here, because the default allows a one-letter
@@ -35,7 +35,7 @@ namespace Polar.NameExplorer.Internal
             if (!PhraseNameValidator.ValidateForNamePart(parsed.LastBase)) 
                 return false;
 
-            if (!FilterOrderOfdParsedName(parsed, inFullName)) 
+            if (!FilterOrderOfParsedName(parsed, inFullName)) 
                 return false;
 
             return true;
@@ -47,7 +47,7 @@ namespace Polar.NameExplorer.Internal
         /// "Smith", the indices 6 then 0 are rejected. A part that is not found gives -1, which
         /// only passes at the front.
         /// </summary>
-        private static bool FilterOrderOfdParsedName(NameParser.HumanName parsed, string inFullName)
+        private static bool FilterOrderOfParsedName(NameParser.HumanName parsed, string inFullName)
         {
             // Checks for non-decreasing order. Lists of zero or one index count as sorted.
             bool IsSorted(List<int> arr)
@@ -92,7 +92,7 @@ namespace Polar.NameExplorer.Internal
         /// First, LastBase, any middle words and the last-name words must start uppercase. When
         /// prefixes exist only LastBase is checked, so a lowercase prefix such as "van" is allowed.
         /// </summary>
-        public static bool FilterByUperCaseFirstChar(NameParser.HumanName parsed)
+        public static bool FilterByUpperCaseFirstChar(NameParser.HumanName parsed)
         {
             if (!char.IsUpper(parsed.First[0]) || !char.IsUpper(parsed.LastBase[0]))
             {
@@ -109,7 +109,7 @@ namespace Polar.NameExplorer.Internal
                 return false;
             }
 
-            if (!string.IsNullOrWhiteSpace(parsed.Middle) && !IsAllFirstCharUperCase(parsed.Middle))
+            if (!string.IsNullOrWhiteSpace(parsed.Middle) && !IsAllFirstCharUpperCase(parsed.Middle))
             {
                 return false; 
             }
@@ -117,14 +117,14 @@ namespace Polar.NameExplorer.Internal
 
             if (string.IsNullOrWhiteSpace(parsed.LastPrefixes))
             {
-                if (!IsAllFirstCharUperCase(parsed.Last) || !IsAllFirstCharUperCase(parsed.LastBase))
+                if (!IsAllFirstCharUpperCase(parsed.Last) || !IsAllFirstCharUpperCase(parsed.LastBase))
                 {
                     return false;
                 }
             }
             else
             {
-                if (!IsAllFirstCharUperCase(parsed.LastBase))
+                if (!IsAllFirstCharUpperCase(parsed.LastBase))
                 {
                     return false;
                 }
@@ -133,7 +133,7 @@ namespace Polar.NameExplorer.Internal
             return true;
         }
         
-        private static bool IsAllFirstCharUperCase(string phrase)
+        private static bool IsAllFirstCharUpperCase(string phrase)
         {
             if (string.IsNullOrWhiteSpace(phrase))
             {
@@ -145,7 +145,7 @@ namespace Polar.NameExplorer.Internal
             var words = phrase.Split(' ');
             foreach (string word in words)
             {
-                if (!IsFirstCharUperCase(word))
+                if (!IsFirstCharUpperCase(word))
                 {
                     return false;
                 }
@@ -153,7 +153,7 @@ namespace Polar.NameExplorer.Internal
             return true;
         }
 
-        private static bool IsFirstCharUperCase(string word)
+        private static bool IsFirstCharUpperCase(string word)
         {
             if (string.IsNullOrWhiteSpace(word))
             {

@@ -17,10 +17,10 @@ namespace Polar.NameExplorer.Internal {
             
 
             List<CaptureNameData> newCaptureList = new List<CaptureNameData>();
-            bool wasChanged = DeleteSubsetsIteratiron(sourceNames, newCaptureList);
+            bool wasChanged = DeleteSubsetsIteration(sourceNames, newCaptureList);
             if (wasChanged) {
                 List<CaptureNameData> newCaptureList2 = new List<CaptureNameData>();
-                DeleteSubsetsIteratiron(newCaptureList, newCaptureList2);
+                DeleteSubsetsIteration(newCaptureList, newCaptureList2);
                 // Several containing spans can pick the same winner, so duplicates are removed by
                 // full name.
                 return DeleteDuplicateByFullName(newCaptureList2);
@@ -56,7 +56,7 @@ namespace Polar.NameExplorer.Internal {
         /// Returns true when any capture had another span strictly inside it. Spans that only
         /// partly overlap are both kept.
         /// </summary>
-        private static bool DeleteSubsetsIteratiron(List<CaptureNameData> sourceNames, List<CaptureNameData> results) {
+        private static bool DeleteSubsetsIteration(List<CaptureNameData> sourceNames, List<CaptureNameData> results) {
             bool wasChanged = false;
             List<CaptureNameData> temporaryList = new List<CaptureNameData>();
 

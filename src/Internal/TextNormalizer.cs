@@ -36,7 +36,7 @@ namespace Polar.NameExplorer.Internal {
                     int beginDiffrenc = words.Length - newWordsOnlyBegPart.Length;
 
                     // A trailing initial keeps its dot, e.g. "John F." stays as is.
-                    string endWithExceptions = IsExcepiton(ngramData) ? newWordsOnlyBegPart : newWordsOnlyBegPart.TrimEnd(_trimExtBeginEndChars);
+                    string endWithExceptions = IsException(ngramData) ? newWordsOnlyBegPart : newWordsOnlyBegPart.TrimEnd(_trimExtBeginEndChars);
 
                     string newWords = endWithExceptions;
 
@@ -71,7 +71,7 @@ namespace Polar.NameExplorer.Internal {
             return ngramPacks;
         }
 
-        private static bool IsExcepiton(NgramData ngramData) {
+        private static bool IsException(NgramData ngramData) {
 
             string last = ngramData.Words.LastOrDefault();
             // Applies only when at least two words exist and the last is an uppercase letter
@@ -106,7 +106,7 @@ namespace Polar.NameExplorer.Internal {
         /// character for character. Example: ["(John", "Smith)"], Begin 5, End 16 becomes ["John",
         /// "Smith"], Begin 6, End 15. Empty results are not removed.
         /// </summary>
-        public static List<NgramPackData> TrimDelimiterCharsFromBeginAndeFullNameInAllNgrams(List<NgramPackData> ngramPacks) {
+        public static List<NgramPackData> TrimDelimiterCharsFromBeginAndEndFullNameInAllNgrams(List<NgramPackData> ngramPacks) {
 
             foreach (var ngramPackData in ngramPacks) {
                 foreach (var ngramData in ngramPackData.Ngrams) {
