@@ -25,15 +25,15 @@ internal class BinaryNameListSerializer {
     /// Uses DataContractSerializer, so the bytes are XML. They cannot be read by the protobuf
     /// methods.
     /// </summary>
-    internal static byte[] SerializeNameListBinaryFormatter(List<NameSourceGenericData> namelist) {
+    internal static byte[] SerializeNameListDataContract(List<NameSourceGenericData> namelist) {
         var memoryStream = new MemoryStream();
         var dataContractSerializer = new DataContractSerializer(typeof(List<NameSourceGenericData>));
 
         dataContractSerializer.WriteObject(memoryStream, namelist);
-        return memoryStream.ToArray(); ;
+        return memoryStream.ToArray();
     }
 
-    internal static List<NameSourceGenericData> DeserializeNameListBinaryFormatter(byte[] serializedData) {
+    internal static List<NameSourceGenericData> DeserializeNameListDataContract(byte[] serializedData) {
         var memoryStream = new MemoryStream(serializedData);
         var dataContractSerializer = new DataContractSerializer(typeof(List<NameSourceGenericData>));
 

@@ -14,9 +14,9 @@ namespace Polar.NameExplorer.Internal {
 /// exactly. Compression comes first because encrypted bytes do not shrink.
 /// </summary>
 internal class NameListSerializer {
-    private static object _lockFirstNameObject = new();
+    private static object _lockSerializeNameListJson = new();
     private static object _lockSerializeNameListObject = new();
-    private static object _lockBuildBinaryFormatterNameListObject = new();
+    private static object _lockSerializeNameListDataContract = new();
     private static object _lockSerializeNameListProtoBuf = new();
 
     private static JsonSerializerOptions _jsonSerializerOptions = new JsonSerializerOptions {
@@ -59,16 +59,16 @@ internal class NameListSerializer {
         return BinaryNameListSerializer.DeserializeNameListProtoBuf(CompressService.Decompress(decryptedBytes));
     }
 
-    internal static void SerializeInBinaryFormatterFormat(List<NameSourceGenericData> nameList, string fileNameOfNameList, ConfigBuilderData configBuilderData = null) {
-        lock (_lockBuildBinaryFormatterNameListObject) {
-            var encodeBytes = AuthenticatedEncryption.Encrypt(CompressService.Compress(BinaryNameListSerializer.SerializeNameListBinaryFormatter(nameList)),
+    internal static void SerializeInDataContractFormat(List<NameSourceGenericData> nameList, string fileNameOfNameList, ConfigBuilderData configBuilderData = null) {
+        lock (_lockSerializeNameListDataContract) {
+            var encodeBytes = AuthenticatedEncryption.Encrypt(CompressService.Compress(BinaryNameListSerializer.SerializeNameListDataContract(nameList)),
                 CryptKeyData.CryptKeyBytes, CryptKeyData.AuthKeyBytes);
 
             File.WriteAllBytes(fileNameOfNameList, encodeBytes);
         }
     }
 
-    internal static List<NameSourceGenericData> DeserializeInBinaryFormatterFormat(string resourceName) {
+    internal static List<NameSourceGenericData> DeserializeInDataContractFormat(string resourceName) {
         var resourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
         byte[] fileBytes;
         using (var stream = new MemoryStream()) {
@@ -78,14 +78,11 @@ internal class NameListSerializer {
 
         var decryptedBytes = AuthenticatedEncryption.Decrypt(fileBytes, CryptKeyData.CryptKeyBytes, CryptKeyData.AuthKeyBytes);
 
-        return BinaryNameListSerializer.DeserializeNameListBinaryFormatter(CompressService.Decompress(decryptedBytes));
+        return BinaryNameListSerializer.DeserializeNameListDataContract(CompressService.Decompress(decryptedBytes));
     }
 
-    /// <summary>
-    /// Despite its name, this lock guards every JSON write, not only first names.
-    /// </summary>
     internal static void SerializeInJSONFormat(List<NameSourceGenericData> nameList, string fileNameOfNameList, ConfigBuilderData configBuilderData = null) {
-        lock (_lockFirstNameObject) {
+        lock (_lockSerializeNameListJson) {
             var jsonString = JsonSerializer.Serialize(nameList, _jsonSerializerOptions);
             var encodeBytes = AuthenticatedEncryption.Encrypt(CompressService.Compress(Encoding.UTF8.GetBytes(jsonString)),
                 CryptKeyData.CryptKeyBytes, CryptKeyData.AuthKeyBytes);
