@@ -48,11 +48,11 @@ namespace Polar.NameExplorer
         /// <summary>
         /// Unlike the public entry points, this does not check the licence.
         /// </summary>
-        internal List<CaptureNameData> ExtractNamesExt2(string iText, ConfigNameExtractorData inConfigNameExtractorData = null)
+        internal List<CaptureNameData> ExtractNamesExt2(string inText, ConfigNameExtractorData inConfigNameExtractorData = null)
         {
             var paramBagData = SelectParamBag(inConfigNameExtractorData);
 
-            var result = ExtractNamesExt(iText, paramBagData);
+            var result = ExtractNamesExt(inText, paramBagData);
 
             return result;
         }
@@ -117,16 +117,16 @@ namespace Polar.NameExplorer
 
             ParamBagData paramBagData = SelectParamBag(null);
 
-            var m_resultNgram_1 = NameParserInt.ParseName(fullName);
+            var captureNames = NameParserInt.ParseName(fullName);
 
-            PositionCalculatorConceptG4.CalculatePosition(m_resultNgram_1, fullName);
+            PositionCalculatorConceptG4.CalculatePosition(captureNames, fullName);
 
-            AlternateParseNameBuilder.BuildAlternateParseNames(m_resultNgram_1, paramBagData);
-            var resul_0 = VerifyEnrichOverNameListConceptG4.VerifyEnrichDataPreserveItems(m_resultNgram_1, paramBagData);
+            AlternateParseNameBuilder.BuildAlternateParseNames(captureNames, paramBagData);
+            var enrichedCaptureNames = VerifyEnrichOverNameListConceptG4.VerifyEnrichDataPreserveItems(captureNames, paramBagData);
 
-            AnalyticsCore.Conclude(resul_0, paramBagData);
+            AnalyticsCore.Conclude(enrichedCaptureNames, paramBagData);
 
-            var result = ParseNameHelper.Transfer(ConverterG4.ConvertFromG4(resul_0));
+            var result = ParseNameHelper.Transfer(ConverterG4.ConvertFromG4(enrichedCaptureNames));
 
             return result;
         }

@@ -31,24 +31,24 @@ internal class EnricherDataWithML {
             * Assign ml data found to all ngrams found in the same position.
             */
 
-            var ml_contained
+            var mlContained
                 = ngramCaptureNames.FindAll(d => d.Begin >= mlCaptureNameData.Begin && d.End <= mlCaptureNameData.End);
 
-            if (ml_contained.Any()) {
+            if (mlContained.Any()) {
                 //assign pos data found 1 as per ml all found.
-                foreach (var item in ml_contained) {
+                foreach (var item in mlContained) {
                     if (TransferPosNerDataToAllNamePartsConceptG4(mlCaptureNameData, item)) {
                         isMlRecFound = true;
                     }
                 }
             }
 
-            var ml_container
+            var mlContainer
                 = ngramCaptureNames.FindAll(d => d.Begin <= mlCaptureNameData.Begin && d.End >= mlCaptureNameData.End);
 
             //assign pos data found 2
-            if (ml_container.Any()) {
-                foreach (var item in ml_container) {
+            if (mlContainer.Any()) {
+                foreach (var item in mlContainer) {
                     if (TransferPosNerDataToSpecificNamePartsConceptG4(mlCaptureNameData, item)) {
                         isMlRecFound = true;
                     }
@@ -57,7 +57,7 @@ internal class EnricherDataWithML {
 
             // Captures added here join the n-gram list during the loop, so later ML captures are
             // also checked against them.
-            if (!ml_container.Any() && !ml_contained.Any()) {
+            if (!mlContainer.Any() && !mlContained.Any()) {
                 //No overlap, parse the ml name and add it to the ngram list.
                 var writtenName = mlCaptureNameData.NlpCarrierData.FullName.Trim();
                 // A space is required, so a lone word such as "Smith" is skipped while "John

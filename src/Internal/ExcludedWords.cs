@@ -40,11 +40,11 @@ internal class ExcludedWords {
             LastNameExcludeWordBuild.UnionWith(namesToRemoveHashSet);
 
             //Load file of words to ignore.
-            var excludeWorldCitiesSource = File.ReadAllLines(PathHandler.GetDictionaryFilePath(FileNameConst.WorldCitiesCsv));
+            var worldCitiesSource = File.ReadAllLines(PathHandler.GetDictionaryFilePath(FileNameConst.WorldCitiesCsv));
             // Trimming lets padded lines match. Lines that differ only in case collapse into one
             // entry.
-            HashSet<string> wordCitiesToRemoveHashSet = new HashSet<string>(Array.ConvertAll(excludeWorldCitiesSource, d => d.ToLowerInvariant().Trim()), StringComparer.OrdinalIgnoreCase);
-            GeneralExcludeWords.UnionWith(wordCitiesToRemoveHashSet);
+            HashSet<string> worldCitiesToRemoveHashSet = new HashSet<string>(Array.ConvertAll(worldCitiesSource, d => d.ToLowerInvariant().Trim()), StringComparer.OrdinalIgnoreCase);
+            GeneralExcludeWords.UnionWith(worldCitiesToRemoveHashSet);
 
             //Load file of words to ignore.
             var countriesSource = File.ReadAllLines(PathHandler.GetDictionaryFilePath(FileNameConst.CountriesTxt));

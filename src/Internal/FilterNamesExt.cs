@@ -12,7 +12,7 @@ namespace Polar.NameExplorer.Internal {
         /// Same character set as TextNormalizer._normalizerChars; a full name containing any of
         /// them is rejected.
         /// </summary>
-        static char[] _forbiden = { '/', '\\', ',', '@', '\n', '\r', '\t', '!', '"', '#', '$', '%', '&', '(', ')', '*', '+', ':', ';', '<', '=', '>', '?', '[', ']', '^', '_', '`', '{', '|', '}', '~' };
+        static char[] _forbidden = { '/', '\\', ',', '@', '\n', '\r', '\t', '!', '"', '#', '$', '%', '&', '(', ')', '*', '+', ':', ';', '<', '=', '>', '?', '[', ']', '^', '_', '`', '{', '|', '}', '~' };
         /// <summary>
         /// Returns a new list in first-seen order; the input list is not modified.
         /// </summary>
@@ -32,7 +32,7 @@ namespace Polar.NameExplorer.Internal {
                 if( string.IsNullOrWhiteSpace(item.PersonNameData.First) || string.IsNullOrWhiteSpace(item.PersonNameData.Last) ) {
                     continue;
                 }
-                if(item.PersonNameData.FullName.IndexOfAny(_forbiden) != -1) {
+                if(item.PersonNameData.FullName.IndexOfAny(_forbidden) != -1) {
                     continue;
                 }
                 // An en dash next to a space is rejected, but a dash inside a word such as
@@ -48,9 +48,9 @@ namespace Polar.NameExplorer.Internal {
                     continue;
                 }
                 var words=item.PersonNameData.FullName.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                bool isFounDoMinu = words.Any(word => word.Length > 2 && word.Contains('.'));
+                bool hasLongWordWithPeriod = words.Any(word => word.Length > 2 && word.Contains('.'));
 
-                if(isFounDoMinu) {                 
+                if(hasLongWordWithPeriod) {                 
                     continue;
                 }
 
@@ -64,28 +64,28 @@ namespace Polar.NameExplorer.Internal {
         /// <param name="captureNameDatas"></param>
         /// <returns></returns>
         private static List<CaptureNameData> RemoveDuplicateByFullNameByPoints(List<CaptureNameData> captureNameDatas) {
-            List<CaptureNameData> capturesNamesUnduplicateList = new List<CaptureNameData>();
+            List<CaptureNameData> uniqueCaptureNames = new List<CaptureNameData>();
             foreach(var captureNameData in captureNameDatas ) {
                 try {
                     // Entries with a blank FullName are never returned.
                     if (String.IsNullOrWhiteSpace(captureNameData.PersonNameData.FullName)) { continue; }
                     // Only the first occurrence of each full name is handled; later copies were
                     // already represented by the best one.
-                    if (capturesNamesUnduplicateList.Find(d => d.PersonNameData.FullName == captureNameData.PersonNameData.FullName) != null) { continue; }
-                    var samesNames = captureNameDatas.FindAll(d => d.PersonNameData.FullName == captureNameData.PersonNameData.FullName);
-                    if (samesNames.Count() == 1) {
-                        capturesNamesUnduplicateList.Add(samesNames.First());
+                    if (uniqueCaptureNames.Find(d => d.PersonNameData.FullName == captureNameData.PersonNameData.FullName) != null) { continue; }
+                    var sameNames = captureNameDatas.FindAll(d => d.PersonNameData.FullName == captureNameData.PersonNameData.FullName);
+                    if (sameNames.Count() == 1) {
+                        uniqueCaptureNames.Add(sameNames.First());
                     } else {
                         // OrderByDescending is stable, so on a score tie the earliest copy in the
                         // input wins.
-                        var maxPoints = samesNames.OrderByDescending(d=> d.PersonNameData.PointScoreNameData.TotalNamePoints).FirstOrDefault();
-                        capturesNamesUnduplicateList.Add(maxPoints);
+                        var maxPoints = sameNames.OrderByDescending(d=> d.PersonNameData.PointScoreNameData.TotalNamePoints).FirstOrDefault();
+                        uniqueCaptureNames.Add(maxPoints);
                     }
                 } catch(Exception) {
                 }
             }
            
-            return capturesNamesUnduplicateList;
+            return uniqueCaptureNames;
         }
 
     }

@@ -10,7 +10,7 @@ namespace Polar.NameExplorer.Internal
         /// Any of these characters in FullName or ParsedName rejects a name. Period, en dash and
         /// apostrophe are judged separately below.
         /// </summary>
-        private static char[] _forbiden = new char[]
+        private static char[] _forbidden = new char[]
         {
         '/', '\\', ','  , '@',
         '\n' ,'\r', '\t', '!', '"', '#','$', '%', '&',
@@ -54,7 +54,7 @@ namespace Polar.NameExplorer.Internal
 
         private static bool HasForbiddenChar(string text)
         {
-            if (text.IndexOfAny(_forbiden) != -1)
+            if (text.IndexOfAny(_forbidden) != -1)
                 return true;
 
             // An en dash next to a space rejects the name, while one joining two letters does not.
@@ -77,7 +77,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         private static List<CaptureNameData> RemoveDuplicateByFullNameByPoints(List<CaptureNameData> captureNameDatas)
         {
-            var captureDatas_New = new List<CaptureNameData>();
+            var captureDatasNew = new List<CaptureNameData>();
 
             foreach (var captureNameData in captureNameDatas)
             {
@@ -85,19 +85,19 @@ namespace Polar.NameExplorer.Internal
                 {
                     if (String.IsNullOrWhiteSpace(captureNameData.PersonNameData.ParseName.FullName))
                         continue;
-                    if (captureDatas_New.Find(d => d.PersonNameData.ParseName.FullName == captureNameData.PersonNameData.ParseName.FullName) == null)
+                    if (captureDatasNew.Find(d => d.PersonNameData.ParseName.FullName == captureNameData.PersonNameData.ParseName.FullName) == null)
                     {
                         var captureDatas = captureNameDatas.FindAll(d => d.PersonNameData.ParseName.FullName == captureNameData.PersonNameData.ParseName.FullName);
                         if (captureDatas.Count() == 1)
                         {
-                            captureDatas_New.Add(captureDatas.First());
+                            captureDatasNew.Add(captureDatas.First());
                         }
                         else
                         {
                             var captureNameBigGroup = captureDatas
                                 .GroupBy(d => d.PersonNameData.ParseName.ParsedName).OrderByDescending(g => g.Key.Length).First().ToList();
                             var captureName = captureNameBigGroup.OrderByDescending(d => d.PersonNameData.ParseName.PointScoreNameData.TotalNamePoints).FirstOrDefault();
-                            captureDatas_New.Add(captureName);
+                            captureDatasNew.Add(captureName);
                         }
 
                     }
@@ -106,7 +106,7 @@ namespace Polar.NameExplorer.Internal
                 {
                 }
             }
-            return captureDatas_New;
+            return captureDatasNew;
         }
     }
 }

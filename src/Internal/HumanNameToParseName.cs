@@ -59,8 +59,8 @@ namespace Polar.NameExplorer.Internal
                 
                 // All prefix words go into one phrase typed as prefix, so they are never marked as
                 // initials.
-                NamePhraseData mamePhraseData2 = SplitTextToOneNamePhrase(parsed.LastPrefixes, NameTokenData.TypeConst.prefixe);
-                parseName.LastNameField.NamePhrases.Add(mamePhraseData2);
+                NamePhraseData namePhraseData2 = SplitTextToOneNamePhrase(parsed.LastPrefixes, NameTokenData.TypeConst.prefixe);
+                parseName.LastNameField.NamePhrases.Add(namePhraseData2);
 
                 if (!string.IsNullOrWhiteSpace(parsed.Last) && !string.IsNullOrWhiteSpace(parsed.LastBase))
                 {
@@ -150,17 +150,17 @@ namespace Polar.NameExplorer.Internal
         /// The phrase text is the hyphenated original, and each piece becomes one token. Returns
         /// null when there are no pieces.
         /// </summary>
-        private static NamePhraseData CreateOneNamePhraseFromManyWords(string[] splitedToHyphenWords, string orginalNamePhraseText, string type)
+        private static NamePhraseData CreateOneNamePhraseFromManyWords(string[] splitToHyphenWords, string originalNamePhraseText, string type)
         {
-            if (splitedToHyphenWords == null || splitedToHyphenWords.Length == 0)
+            if (splitToHyphenWords == null || splitToHyphenWords.Length == 0)
             {
                 return null;
             }
 
             var namePhraseData = new NamePhraseData();
-            namePhraseData.Text = orginalNamePhraseText;
+            namePhraseData.Text = originalNamePhraseText;
             
-            foreach (string word in splitedToHyphenWords)
+            foreach (string word in splitToHyphenWords)
             {
                 FillNamePhrase(word, type, namePhraseData);
             }

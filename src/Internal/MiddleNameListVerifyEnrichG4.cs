@@ -45,18 +45,18 @@ namespace Polar.NameExplorer.Internal
                 return;
             }
             List<NamePhraseData> oldNamePhrases = new List<NamePhraseData>();
-            List<NamePhraseData> cNamePhrases = new List<NamePhraseData>();
+            List<NamePhraseData> clonedNamePhrases = new List<NamePhraseData>();
 
-            foreach (NamePhraseData p1 in middleNameField.NamePhrases)
+            foreach (NamePhraseData namePhrase in middleNameField.NamePhrases)
             {
-                oldNamePhrases.Add(p1);
-                var p2 = Clone(p1);
-                cNamePhrases.Add(p2);
+                oldNamePhrases.Add(namePhrase);
+                var clonedNamePhrase = Clone(namePhrase);
+                clonedNamePhrases.Add(clonedNamePhrase);
             }
 
             middleNameField.NamePhrases.Clear();
             middleNameField.NamePhrases.AddRange(oldNamePhrases);
-            middleNameField.NamePhrases.AddRange(cNamePhrases);
+            middleNameField.NamePhrases.AddRange(clonedNamePhrases);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         public static NamePhraseData Clone(NamePhraseData namePhraseData)
         {
-            var cNamePhrase = new NamePhraseData()
+            var clonedNamePhrase = new NamePhraseData()
             {
                 Begin = namePhraseData.Begin,
                 End = namePhraseData.End,
@@ -75,14 +75,14 @@ namespace Polar.NameExplorer.Internal
 
             foreach (var nameToken in namePhraseData.NameTokens)
             {
-                var cNameToken = Clone(nameToken);
-                cNamePhrase.NameTokens.Add(cNameToken);
+                var clonedNameToken = Clone(nameToken);
+                clonedNamePhrase.NameTokens.Add(clonedNameToken);
             }
 
             namePhraseData.Type = NamePhraseData.TypeConst.middlefirstname;
-            cNamePhrase.Type = NamePhraseData.TypeConst.middlelastname;
+            clonedNamePhrase.Type = NamePhraseData.TypeConst.middlelastname;
 
-            return cNamePhrase;
+            return clonedNamePhrase;
         }
 
 
@@ -93,7 +93,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         public static NameTokenData Clone(NameTokenData nameTokenData)
         {
-            var cNameToken = new NameTokenData()
+            var clonedNameToken = new NameTokenData()
             {
                 Begin = nameTokenData.Begin,
                 End = nameTokenData.End,
@@ -101,7 +101,7 @@ namespace Polar.NameExplorer.Internal
                 Type = nameTokenData.Type,
             };
 
-            return cNameToken;
+            return clonedNameToken;
         }
     }
 }

@@ -21,11 +21,11 @@ namespace Polar.NameExplorer.Internal
 
             if (DeleteSubsetsIteration(sourceNames, finalResults))
             {
-                var finalResults_retry = new List<CaptureNameData>();
+                var finalResultsRetry = new List<CaptureNameData>();
 
-                DeleteSubsetsIteration(finalResults, finalResults_retry);
+                DeleteSubsetsIteration(finalResults, finalResultsRetry);
 
-                return DeleteDuplicateByFullName(finalResults_retry);
+                return DeleteDuplicateByFullName(finalResultsRetry);
             }
 
             return DeleteDuplicateByFullName(finalResults);
@@ -33,7 +33,7 @@ namespace Polar.NameExplorer.Internal
 
         private static List<CaptureNameData> DeleteDuplicateByFullName( List<CaptureNameData> names )
         {
-            List<CaptureNameData> tmpResul = new List<CaptureNameData>();
+            List<CaptureNameData> result = new List<CaptureNameData>();
             for (int i = 0; i < names.Count; i++)
             {
                 // Full names are compared with string ==, so matching is ordinal and
@@ -45,21 +45,21 @@ namespace Polar.NameExplorer.Internal
                     // Only the first occurrence of a repeated name adds anything, and it adds the
                     // top-scoring copy in that position. Later copies add nothing. For example,
                     // [A(3 points), B, A(9 points)] becomes [A(9), B].
-                    if (tmpResul.Find(_ => _.PersonNameData.ParseName.FullName == names[i].PersonNameData.ParseName.FullName) == null )
+                    if (result.Find(_ => _.PersonNameData.ParseName.FullName == names[i].PersonNameData.ParseName.FullName) == null )
                     {
                         // OrderByDescending is stable, so when copies tie on points the one
                         // earliest in the list wins.
                         var chosenOne = candidates.OrderByDescending(_ => _.PersonNameData.ParseName.PointScoreNameData.TotalNamePoints).FirstOrDefault();
 
-                        tmpResul.Add(chosenOne);
+                        result.Add(chosenOne);
                     }
                     continue;
                 }
 
-                tmpResul.Add( names[i] );
+                result.Add( names[i] );
             }
 
-            return tmpResul;
+            return result;
         }
 
         private static bool DeleteSubsetsIteration(List<CaptureNameData> sourceNames, List<CaptureNameData> finalResults)
@@ -263,9 +263,9 @@ namespace Polar.NameExplorer.Internal
 
             foreach (var candidate in candidates)
             {
-                var candidatne = ParseNameHelper.FlattenFullNameToNameTokens(candidate.PersonNameData.ParseName).FindAll(_ => _.Type == NameTokenData.TypeConst.name);
+                var nameTokens = ParseNameHelper.FlattenFullNameToNameTokens(candidate.PersonNameData.ParseName).FindAll(_ => _.Type == NameTokenData.TypeConst.name);
 
-                if (candidatne.All(_ => _.ValidatedPart.IsInNameList)) result.Add(candidate);
+                if (nameTokens.All(_ => _.ValidatedPart.IsInNameList)) result.Add(candidate);
             }
 
             return result;

@@ -39,18 +39,18 @@ namespace Polar.NameExplorer.Internal
             }
             bool firstNameFieldCreated = false;
 
-            NameFieldData fNameField = parseName.FirstNameField;
-            if (fNameField != null && fNameField.NamePhrases != null && fNameField.NamePhrases.Any())
+            NameFieldData firstNameField = parseName.FirstNameField;
+            if (firstNameField != null && firstNameField.NamePhrases != null && firstNameField.NamePhrases.Any())
             {
                 
                 if (titleFieldCreated)
                 {
-                    parseName.End = fNameField.End;
+                    parseName.End = firstNameField.End;
                 }
                 else
                 {
-                    parseName.Begin = fNameField.Begin;
-                    parseName.End = fNameField.End;
+                    parseName.Begin = firstNameField.Begin;
+                    parseName.End = firstNameField.End;
                 }
                 firstNameFieldCreated = true;
             }
@@ -70,17 +70,17 @@ namespace Polar.NameExplorer.Internal
                 lastNameFieldCreated = true;
             }
 
-            NameFieldData qualiferField = parseName.QualifierField;
-            if (qualiferField != null && qualiferField.NamePhrases != null && qualiferField.NamePhrases.Any())
+            NameFieldData qualifierField = parseName.QualifierField;
+            if (qualifierField != null && qualifierField.NamePhrases != null && qualifierField.NamePhrases.Any())
             {
                 if (titleFieldCreated || firstNameFieldCreated || lastNameFieldCreated)
                 {
-                    parseName.End = qualiferField.End;
+                    parseName.End = qualifierField.End;
                 }
                 else
                 {
-                    parseName.Begin = qualiferField.Begin;
-                    parseName.End = qualiferField.End;
+                    parseName.Begin = qualifierField.Begin;
+                    parseName.End = qualifierField.End;
                 }
             }
         }

@@ -15,12 +15,12 @@ namespace Polar.NameExplorer.Internal
         /// included, while '.', '-' and the apostrophe are absent, so forms like "J.", "Anne-Marie"
         /// or "O'Neil" can pass.
         /// </summary>
-        private static char[] _forbidenManyChar { get; set; } = "\",@\n\r&()<>?[]{}*+:;=\t0123456789!/\\#$%_|`^~".ToCharArray();
+        private static char[] _forbiddenManyChar { get; set; } = "\",@\n\r&()<>?[]{}*+:;=\t0123456789!/\\#$%_|`^~".ToCharArray();
         /// <summary>
         /// A one-character word is rejected only if it is one of these punctuation marks; a lone
         /// letter such as an initial passes.
         /// </summary>
-        private static char[] _forbidenOneChar { get; set; } = ".,-@\n\r\t!\"/\\#$%&()*+:;<=>?[]^_`{|}~".ToCharArray();
+        private static char[] _forbiddenOneChar { get; set; } = ".,-@\n\r\t!\"/\\#$%&()*+:;<=>?[]^_`{|}~".ToCharArray();
 
         /// <summary>
         /// Try to extract personal full name candidates (begin and end position in a string)
@@ -92,23 +92,23 @@ namespace Polar.NameExplorer.Internal
                 return false;
             }
 
-            int counterBegingUpperCase = 0;
+            int counterBeginUpperCase = 0;
 
             foreach (string word in ngram)
             {
                 // A one-letter capital does not count here, so "J Smith" is rejected, while "John
                 // A Smith" counts 2 and passes.
                 if (char.IsUpper(word[0]) && word.Length >= 2)
-                    counterBegingUpperCase++;
+                    counterBeginUpperCase++;
 
                 if (word.Length == 1)
                 {
-                    if (_forbidenOneChar.Contains(word[0]))
+                    if (_forbiddenOneChar.Contains(word[0]))
                         return false;
                 }
                 else
                 {
-                    if (word.IndexOfAny(_forbidenManyChar) != -1)
+                    if (word.IndexOfAny(_forbiddenManyChar) != -1)
                         return false;
 
                     // A single '.' or '-' inside a word is allowed, but doubled ones reject the
@@ -126,7 +126,7 @@ namespace Polar.NameExplorer.Internal
                 if (word.Length == 0)
                     return false;
             }
-            if (counterBegingUpperCase <= 1)
+            if (counterBeginUpperCase <= 1)
                 return false;
 
             return true;
@@ -137,10 +137,10 @@ namespace Polar.NameExplorer.Internal
         /// lower-case word after a run of only one clears it. Example: [the, John, of, Mary, Ann,
         /// x] gives [Mary, Ann].
         /// </summary>
-        private static List<List<string>> ExtractPotentialPersonName(List<List<string>> ngramsWithWordUperLetter)
+        private static List<List<string>> ExtractPotentialPersonName(List<List<string>> ngramsWithWordUpperLetter)
         {
             var potentialPersonName = new List<List<string>>();
-            foreach (List<string> rawNgram in ngramsWithWordUperLetter)
+            foreach (List<string> rawNgram in ngramsWithWordUpperLetter)
             {
                 var rawNgramCleaned = new List<string>();
                 var foundUpperWordFlag = false;

@@ -11,8 +11,8 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         public static List<CaptureNameData> ParseName(string inFullName)
         {
-            CaptureNameData presult = ParseOneFullNameInternal(inFullName);
-            return new List<CaptureNameData> { presult };
+            CaptureNameData result = ParseOneFullNameInternal(inFullName);
+            return new List<CaptureNameData> { result };
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         private static string PrepareFullName(string fullName)
         {
-            string[] splittedWord = fullName.Split(_wordSpliter, StringSplitOptions.RemoveEmptyEntries);
+            string[] splittedWord = fullName.Split(_wordSplitters, StringSplitOptions.RemoveEmptyEntries);
 
             string result = string.Join(' ', splittedWord);
 
@@ -79,15 +79,15 @@ namespace Polar.NameExplorer.Internal
             return result;
         }
 
-        private static bool IsException(string[] splitetedWord)
+        private static bool IsException(string[] splittedWord)
         {
             // A single word is never treated as ending in an initial.
-            if (splitetedWord.Length < 2) 
+            if (splittedWord.Length < 2) 
             {
                 return false;
             }
 
-            var lastWord = splitetedWord[splitetedWord.Length - 1];
+            var lastWord = splittedWord[splittedWord.Length - 1];
 
             if (!string.IsNullOrWhiteSpace(lastWord) && lastWord.Length == 2 && char.IsUpper(lastWord[0]) && lastWord[1] == '.')
             {
@@ -106,7 +106,7 @@ namespace Polar.NameExplorer.Internal
         /// <summary>
         ///     Words spliters
         /// </summary>
-        private static char[] _wordSpliter
+        private static char[] _wordSplitters
         {
             get;
             set;

@@ -83,9 +83,9 @@ namespace Polar.NameExplorer.Internal
                 return false;
 
             //Calculation
-            var frequenceCountrySum = namePhraseNameList.Sum(d => d.Frequency);
+            var frequencySum = namePhraseNameList.Sum(d => d.Frequency);
             namePhrase.CountryElements = new List<CountryElement>();
-            NameTokenCountryDataBuilder.CalculateCountryElements(namePhrase.CountryElements, namesCountries, namePhraseNameListForCountry, frequenceCountrySum);
+            NameTokenCountryDataBuilder.CalculateCountryElements(namePhrase.CountryElements, namesCountries, namePhraseNameListForCountry, frequencySum);
             return true;
         }
 

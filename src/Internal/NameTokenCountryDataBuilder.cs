@@ -19,10 +19,10 @@ namespace Polar.NameExplorer.Internal
             // The third argument only carries the result; every branch overwrites it.
             filteredDataOfOneNameFromNameList = CutTopNameListItem(paramBagData, nameListData, filteredDataOfOneNameFromNameList);
 
-            float summFrequencyForNameInAllCountry = nameListData.Sum(d => d.Frequency);
+            float sumFrequencyForNameInAllCountry = nameListData.Sum(d => d.Frequency);
             nameToken.CountryElements = new List<CountryElement>();
 
-            CalculateCountryElements(nameToken.CountryElements, countriesNameList, filteredDataOfOneNameFromNameList, summFrequencyForNameInAllCountry);
+            CalculateCountryElements(nameToken.CountryElements, countriesNameList, filteredDataOfOneNameFromNameList, sumFrequencyForNameInAllCountry);
         }
 
 
@@ -50,7 +50,7 @@ namespace Polar.NameExplorer.Internal
             return filteredDataOfOneNameFromNameList;
         }
 
-        public static void CalculateCountryElements(List<CountryElement> countryElements, Dictionary<string, CountryNameListData> countriesNameList, IEnumerable<NameSourceGenericData> oneNameFromNameList, float summFrequencyForNameInAllCountry)
+        public static void CalculateCountryElements(List<CountryElement> countryElements, Dictionary<string, CountryNameListData> countriesNameList, IEnumerable<NameSourceGenericData> oneNameFromNameList, float sumFrequencyForNameInAllCountry)
         {
             foreach (var name in oneNameFromNameList)
             {
@@ -75,15 +75,15 @@ namespace Polar.NameExplorer.Internal
                         // share of all names in that country. Frequency 50 out of a total of 200
                         // gives 25, and out of a country sum of 10000 gives 0.5. A zero total
                         // gives Infinity or NaN, not an exception.
-                        float countryPart = name.Frequency * 100 / summFrequencyForNameInAllCountry;
-                        double countryPopulendPart = (name.Frequency * 100.0) / countryNameList.SumFrequency;
+                        float countryPart = name.Frequency * 100 / sumFrequencyForNameInAllCountry;
+                        double countryPopulationPart = (name.Frequency * 100.0) / countryNameList.SumFrequency;
 
                         countryElements.Add(new CountryElement()
                         {
                             Country = name.CountryCode,
                             Frequency = name.Frequency,
                             Certainty = countryPart,
-                            Percent = countryPopulendPart
+                            Percent = countryPopulationPart
                         });
                     }
                 }

@@ -29,11 +29,11 @@ namespace Polar.NameExplorer.Internal
 
             // Stays false for the first ngram, so nothing is flushed before any group has been
             // collected.
-            bool unstartFlag = false;
+            bool startedFlag = false;
 
             for (int i = 0; i < ngrams.Count; i++)
             {
-                if (unstartFlag)
+                if (startedFlag)
                 {
                     // A new group starts. The previous group is flushed, and searching moves to
                     // the last word of that group's first ngram.
@@ -55,7 +55,7 @@ namespace Polar.NameExplorer.Internal
                     tempReturnedNgramData.Add(ngramData);
                 }
 
-                unstartFlag = true;
+                startedFlag = true;
             }
             returnedNgramData.AddRange(tempReturnedNgramData);
             return returnedNgramData;

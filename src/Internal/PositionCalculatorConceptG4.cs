@@ -51,32 +51,32 @@ namespace Polar.NameExplorer.Internal
         internal static void CalcNamePartBeginEnd(ParseName parseName, int begin, int endMain, string inOriginalText, int shiftPosition)
         {
             CalculateNameTokenPosition(parseName.TitleField, inOriginalText, begin, endMain, shiftPosition);
-            var beginX = GetEndNameFieldData(parseName.TitleField);
+            var fieldEnd = GetEndNameFieldData(parseName.TitleField);
             // A field with no located end leaves the start point where it was.
-            if (beginX != -1)
+            if (fieldEnd != -1)
             {
-                begin = beginX + 1;
+                begin = fieldEnd + 1;
             }
 
             CalculateNameTokenPosition(parseName.FirstNameField, inOriginalText, begin, endMain, shiftPosition);
-            beginX = GetEndNameFieldData(parseName.FirstNameField);
-            if (beginX != -1)
+            fieldEnd = GetEndNameFieldData(parseName.FirstNameField);
+            if (fieldEnd != -1)
             {
-                begin = beginX + 1;
+                begin = fieldEnd + 1;
             }
 
             CalculateNameTokenPosition(parseName.MiddleNameField, inOriginalText, begin, endMain, shiftPosition);
-            beginX = GetEndNameFieldData(parseName.MiddleNameField);
-            if (beginX != -1)
+            fieldEnd = GetEndNameFieldData(parseName.MiddleNameField);
+            if (fieldEnd != -1)
             {
-                begin = beginX + 1;
+                begin = fieldEnd + 1;
             }
 
             CalculateNameTokenPosition(parseName.LastNameField, inOriginalText, begin, endMain, shiftPosition);
-            beginX = GetEndNameFieldData(parseName.LastNameField);
-            if (beginX != -1)
+            fieldEnd = GetEndNameFieldData(parseName.LastNameField);
+            if (fieldEnd != -1)
             {
-                begin = beginX + 1;
+                begin = fieldEnd + 1;
             }
 
             CalculateNameTokenPosition(parseName.QualifierField, inOriginalText, begin, endMain, shiftPosition);
@@ -177,30 +177,30 @@ namespace Polar.NameExplorer.Internal
         private static void RescueCalcPositionOfOneNgramData(List<string> words, NamePartData namePartData, string inOriginalText, int beginMain, int endMain)
         {
             var beginWords = new List<int>();
-            bool notFind = false;
-            string originalBigWord = string.Empty;
+            bool notFound = false;
+            string lastWord = string.Empty;
             foreach (var word in words)
             {
-                originalBigWord = word;
+                lastWord = word;
                 var begin = inOriginalText.IndexOf(word, beginMain, System.StringComparison.Ordinal);
                 if (begin == -1 )
                 {
-                    notFind = true;
+                    notFound = true;
                     break;
                 }
 
                 beginWords.Add(begin);
                 if (begin + word.Length > endMain + 1)
                 {
-                    notFind = true;
+                    notFound = true;
                     break;
                 }
             }
 
-            if (!notFind)
+            if (!notFound)
             {
                 namePartData.Begin = beginWords.First();
-                namePartData.End = beginWords.Last() + originalBigWord.Length - 1;
+                namePartData.End = beginWords.Last() + lastWord.Length - 1;
             }
             else
             {

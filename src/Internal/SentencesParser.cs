@@ -12,10 +12,10 @@ namespace Polar.NameExplorer.Internal {
 
             // Every '.' ends a sentence, so "J. Smith" is split after the initial; empty pieces
             // are dropped.
-            var senteceArray = text.Split(_sentencesSeparators, StringSplitOptions.RemoveEmptyEntries);
+            var sentenceArray = text.Split(_sentencesSeparators, StringSplitOptions.RemoveEmptyEntries);
 
-            foreach(var sentece in senteceArray ) { 
-                var words=ParseWords(sentece);
+            foreach(var sentence in sentenceArray ) { 
+                var words=ParseWords(sentence);
                 if(words.Count==0) { continue; }
                 sentenceList.Add(words);
             }

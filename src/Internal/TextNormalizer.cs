@@ -33,16 +33,16 @@ namespace Polar.NameExplorer.Internal {
                     // offsets are found by search, not arithmetic.
                     string words = string.Join(' ', ngramData.Words);
                     string newWordsOnlyBegPart = words.TrimStart(_trimExtBeginEndChars);
-                    int beginDiffrenc = words.Length - newWordsOnlyBegPart.Length;
+                    int beginDifference = words.Length - newWordsOnlyBegPart.Length;
 
                     // A trailing initial keeps its dot, e.g. "John F." stays as is.
                     string endWithExceptions = IsException(ngramData) ? newWordsOnlyBegPart : newWordsOnlyBegPart.TrimEnd(_trimExtBeginEndChars);
 
                     string newWords = endWithExceptions;
 
-                    int endDiffrenc = newWordsOnlyBegPart.Length - newWords.Length;
+                    int endDifference = newWordsOnlyBegPart.Length - newWords.Length;
 
-                    if (beginDiffrenc > 0 || endDiffrenc > 0) {
+                    if (beginDifference > 0 || endDifference > 0) {
                         // -1/-1 marks the ngram for removal after the loop, since the list cannot
                         // change inside foreach.
                         if (string.IsNullOrWhiteSpace(newWords)) {
@@ -112,17 +112,17 @@ namespace Polar.NameExplorer.Internal {
                 foreach (var ngramData in ngramPackData.Ngrams) {
                     string words = string.Join(' ', ngramData.Words);
                     string newWordsOnlyBegPart = words.TrimStart(_trimBeginEndChars);
-                    int beginDiffrenc = words.Length - newWordsOnlyBegPart.Length;
-                    if (beginDiffrenc > 0) {
-                        ngramData.Begin = ngramData.Begin + beginDiffrenc;
+                    int beginDifference = words.Length - newWordsOnlyBegPart.Length;
+                    if (beginDifference > 0) {
+                        ngramData.Begin = ngramData.Begin + beginDifference;
                     }
 
                     string newWords = newWordsOnlyBegPart.TrimEnd(_trimBeginEndChars);
-                    int endDiffrenc = newWordsOnlyBegPart.Length - newWords.Length;
-                    if (endDiffrenc > 0) {
-                        ngramData.End = ngramData.End - endDiffrenc;
+                    int endDifference = newWordsOnlyBegPart.Length - newWords.Length;
+                    if (endDifference > 0) {
+                        ngramData.End = ngramData.End - endDifference;
                     }
-                    if (beginDiffrenc > 0 || endDiffrenc > 0) {
+                    if (beginDifference > 0 || endDifference > 0) {
                         var newWordsArray = newWords.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         ngramData.Words.Clear();
                         ngramData.Words.AddRange(newWordsArray.ToList());

@@ -12,7 +12,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         public static List<CaptureNameData> VerifyEnrichData(List<CaptureNameData> captureNameDatas, ParamBagData paramBagData)
         {
-            var nameRecognode = new List<CaptureNameData>();
+            var recognizedNames = new List<CaptureNameData>();
             
 
             foreach (var one in captureNameDatas)
@@ -21,14 +21,14 @@ namespace Polar.NameExplorer.Internal
                 {
                     VerifyEnrichDataOneExt(one.PersonNameData.ParseName, paramBagData);
 
-                    nameRecognode.Add((one));
+                    recognizedNames.Add((one));
 
                 }
                 catch (Exception)
                 { // if any exc in one cyrcle nex cyrrcle will procede
                 }
             }
-            return nameRecognode;
+            return recognizedNames;
         }
 
 
@@ -38,7 +38,7 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         public static List<CaptureNameData> VerifyEnrichDataPreserveItems(List<CaptureNameData> captureNameDatas, ParamBagData paramBagData)
         {
-            var nameRecognode = new List<CaptureNameData>();
+            var recognizedNames = new List<CaptureNameData>();
 
 
             foreach (var one in captureNameDatas)
@@ -47,15 +47,15 @@ namespace Polar.NameExplorer.Internal
                 {
                     VerifyEnrichDataOneExt(one.PersonNameData.ParseName, paramBagData);
 
-                    nameRecognode.Add((one));
+                    recognizedNames.Add((one));
 
                 }
                 catch (Exception)
                 { // if any exc in one cyrcle nex cyrrcle will procede
-                    nameRecognode.Add((one));
+                    recognizedNames.Add((one));
                 }
             }
-            return nameRecognode;
+            return recognizedNames;
         }
 
 
