@@ -20,7 +20,7 @@ namespace Polar.NameExplorer.Internal
                     if (IsValidByPrefixRuleCriteria(captureName))
                         captureNamesFiltered.Add(captureName);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     captureNamesFiltered.Add(captureName);
                 }

@@ -102,7 +102,7 @@ namespace Polar.NameExplorer.Internal
 
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }

@@ -26,14 +26,11 @@ namespace Polar.NameExplorer.Internal
         /// </summary>
         public static void VerifyEnrichOneNamePhrase(NamePhraseData namePhrase, ParamBagData paramBagData)
         {
-            var count = 0;
-
             foreach (var nameTokenData in namePhrase.NameTokens)
             {
                 if (nameTokenData.Type == NameTokenData.TypeConst.name)
                 {
                     VerifyEnrichOneNameToken(nameTokenData, paramBagData);
-                    count++;
                 }
                 else
                 {

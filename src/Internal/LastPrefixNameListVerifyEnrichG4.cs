@@ -26,10 +26,9 @@ namespace Polar.NameExplorer.Internal
                 }
 
                 VerifyEnrichOneLastNamePart(nameTokenPart, determineNameLists);
-                var dest = nameTokenPart;
                 // This must come after VerifyEnrichOneLastNamePart, which replaces ValidatedPart
                 // and would drop the flag.
-                dest.ValidatedPart.IsInNameList = true;
+                nameTokenPart.ValidatedPart.IsInNameList = true;
             }
         }
 

@@ -125,10 +125,8 @@ internal class LoaderNameListsExt {
 
         BuildCountriesData(nameListsMemoryData.LastNamesCountries, records);
 
-        var taotal = 0;
         foreach (var record in records) {
             if (!string.IsNullOrWhiteSpace(record.Name) && !string.IsNullOrWhiteSpace(record.NameAscii)) {
-                taotal++;
                 if (nameListsMemoryData.LastNamesMain.ContainsKey(record.Name) == false) {
                     var dataFileRecords = new List<NameSourceGenericData>() { record };
                     nameListsMemoryData.LastNamesMain.TryAdd(record.Name, dataFileRecords);

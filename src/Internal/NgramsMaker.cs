@@ -40,7 +40,7 @@ namespace Polar.NameExplorer.Internal
                     if (firstGramSize == ngrams[i].Count)
                     {
                         returnedNgramData.AddRange(tempReturnedNgramData);
-                        NgramData item = (tempReturnedNgramData.First());
+                        NgramData item = tempReturnedNgramData.First();
                         string lastWord = item.Words.Last();
                         positionOfNgramSetInText = item.End - lastWord.Length + 1;
                         tempReturnedNgramData.Clear();
@@ -73,8 +73,7 @@ namespace Polar.NameExplorer.Internal
 
             foreach (string word in words)
             {
-                int position;
-                position = inText.IndexOf(word, startPositionSearching, StringComparison.Ordinal);
+                int position = inText.IndexOf(word, startPositionSearching, StringComparison.Ordinal);
                 if (position == -1)
                 {
                     return null;

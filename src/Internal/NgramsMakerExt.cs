@@ -94,8 +94,7 @@ namespace Polar.NameExplorer.Internal
 
             foreach (string word in ngramData.Words)
             {
-                int position;
-                position = inText.IndexOf(word, startPositionSearching, StringComparison.Ordinal);
+                int position = inText.IndexOf(word, startPositionSearching, StringComparison.Ordinal);
                 if (position == -1)
                 {
                     return null;

@@ -18,7 +18,7 @@ namespace Polar.NameExplorer.Internal
                 {
                     BuildOneParseNameExt(captureName.PersonNameData.ParseName, paramBagData);
                 }
-                catch (Exception ex) { }
+                catch (Exception) { }
             }
         }
 

@@ -117,15 +117,14 @@ namespace Polar.NameExplorer.Internal
                 // Base plus taggers, divided by the tag count plus one, then by 100. Person NER
                 // with PROPN gives 1+100+100 = 201, and 201/3/100 = 0.67. Location NER alone gives
                 // 2/2/100 = 0.01.
-                nameToken.Points = scorePoints / (itemToCount + 1) / 100;
+                nameToken.Points = scorePoints / (itemToCount + 1) / maxPoints;
                 return;
             }
             
 
             // if no IsMlDid normalize one item to maximum 1
-            const float scaleFactor = maxPoints;
             // Without IsMlDid the taggers add nothing, so this is always 1/100 = 0.01.
-            nameToken.Points = scorePoints / scaleFactor;
+            nameToken.Points = scorePoints / maxPoints;
         }
 
 
@@ -160,14 +159,13 @@ namespace Polar.NameExplorer.Internal
             // IsMlDid is set true after application of any DID tagger
             if (nameToken.ValidatedPart.IsMlDid)
             {
-                nameToken.Points = scorePoints / (itemToCount + 1) / 100;
+                nameToken.Points = scorePoints / (itemToCount + 1) / maxPoints;
                 return;
             }
 
 
             // if no IsMlDid normalize one item to maximum 1
-            const float scaleFactor = maxPoints;
-            nameToken.Points = scorePoints / scaleFactor;
+            nameToken.Points = scorePoints / maxPoints;
         }
 
         /// <summary>

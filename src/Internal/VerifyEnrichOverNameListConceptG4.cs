@@ -21,7 +21,7 @@ namespace Polar.NameExplorer.Internal
                 {
                     VerifyEnrichDataOneExt(one.PersonNameData.ParseName, paramBagData);
 
-                    recognizedNames.Add((one));
+                    recognizedNames.Add(one);
 
                 }
                 catch (Exception)
@@ -47,12 +47,12 @@ namespace Polar.NameExplorer.Internal
                 {
                     VerifyEnrichDataOneExt(one.PersonNameData.ParseName, paramBagData);
 
-                    recognizedNames.Add((one));
+                    recognizedNames.Add(one);
 
                 }
                 catch (Exception)
                 { // if any exc in one cyrcle nex cyrrcle will procede
-                    recognizedNames.Add((one));
+                    recognizedNames.Add(one);
                 }
             }
             return recognizedNames;
