@@ -21,7 +21,7 @@ namespace Polar.NameExplorer
             public static string qualifier { get; set; } = "qualifier";  
         }
 
-        #region Public: propeties
+        #region Public: properties
 
         public int Begin { get; set; }
 
@@ -45,7 +45,7 @@ namespace Polar.NameExplorer
 
         #endregion
 
-        #region Internal: propeties
+        #region Internal: properties
 
         internal ValidatedPartData ValidatedPart { get; set; } = new ValidatedPartData();
 

@@ -23,7 +23,7 @@ namespace Polar.NameExplorer
             public static string delimiter { get; set; } = "delimiter";
         }
 
-        #region Public: propeties
+        #region Public: properties
 
         public string Text { get; set; }
 
@@ -43,7 +43,7 @@ namespace Polar.NameExplorer
 
         #endregion
 
-        #region Internal: propeties
+        #region Internal: properties
 
         internal ValidatedPartData ValidatedPart { get; set; } = new ValidatedPartData();
 

@@ -52,8 +52,8 @@ namespace Polar.NameExplorer.Internal
 
         private static void CleanAlternateItems(ParseName inParseName)
         {
-            /// Rule: remove any decomposition in which initial chuncks are in one name, 
-            //because the initial chuncks can end only on OUT field or in the MID name
+            /// Rule: remove any decomposition in which initial chunks are in one name, 
+            //because the initial chunks can end only on OUT field or in the MID name
             var validParseNameItems = new List<ParseName>();
             // Collected into a separate list first, because the source list cannot be changed
             // while it is being enumerated.
@@ -62,7 +62,7 @@ namespace Polar.NameExplorer.Internal
                 var firstChunks = alternateParseName.FirstNameField.NamePhrases.SelectMany(d => d.NameTokens).ToList();
                 var lastChunks = alternateParseName.LastNameField.NamePhrases.SelectMany(d => d.NameTokens).ToList();
 
-                if (IsMultiNameHomogeneTypeName(alternateParseName))
+                if (IsMultiNameHomogeneousTypeName(alternateParseName))
                 {
                     // Example: last-name tokens [initial, name] are rejected.
                     if (lastChunks.Count > 1 && lastChunks.First().Type == NameTokenData.TypeConst.initial)
@@ -82,13 +82,13 @@ namespace Polar.NameExplorer.Internal
             inParseName.AlternateParseNames.AddRange(validParseNameItems);
         }
 
-        private static bool IsMultiNameHomogeneTypeName(ParseName parseName)
+        private static bool IsMultiNameHomogeneousTypeName(ParseName parseName)
         {
 
 
             // A single-token phrase always passes. A multi-token phrase passes only if every token
             // is of type name.
-            bool IsMultiNameInNamePhrasesHomogeneTypeName(List<NamePhraseData> firstNamePhrases)
+            bool IsMultiNameInNamePhrasesHomogeneousTypeName(List<NamePhraseData> firstNamePhrases)
             {
                 bool returnFlag = true;
                 foreach (var item in firstNamePhrases)
@@ -110,10 +110,10 @@ namespace Polar.NameExplorer.Internal
                 return returnFlag;
             }
 
-            if (!IsMultiNameInNamePhrasesHomogeneTypeName(parseName.FirstNameField.NamePhrases))
+            if (!IsMultiNameInNamePhrasesHomogeneousTypeName(parseName.FirstNameField.NamePhrases))
                 return false;
 
-            if (!IsMultiNameInNamePhrasesHomogeneTypeName(parseName.LastNameField.NamePhrases))
+            if (!IsMultiNameInNamePhrasesHomogeneousTypeName(parseName.LastNameField.NamePhrases))
                 return false;
 
             return true;

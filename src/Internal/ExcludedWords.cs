@@ -57,7 +57,7 @@ internal class ExcludedWords {
             GeneralExcludeWords.UnionWith(exceptionWordsToRemoveHashSet);
 
             //Load file of language names to ignore.
-            var languageNamesSource = File.ReadAllLines(PathHandler.GetDictionaryFilePath(FileNameConst.languagenamestxt));
+            var languageNamesSource = File.ReadAllLines(PathHandler.GetDictionaryFilePath(FileNameConst.LanguageNamesTxt));
             HashSet<string> languageNamesToRemoveHashSet = new HashSet<string>(Array.ConvertAll(languageNamesSource, d => d.ToLowerInvariant().Trim()), StringComparer.OrdinalIgnoreCase);
             GeneralExcludeWords.UnionWith(languageNamesToRemoveHashSet);
 

@@ -24,7 +24,7 @@ internal class FileNameConst {
 
     public static string EnExceptionWordsTxt { get; set; } = "en-exceptionwords.txt";
 
-    public static string languagenamestxt { get; set; } = "languagenames.txt";
+    public static string LanguageNamesTxt { get; set; } = "languagenames.txt";
 
     public static string FirstNameExcludeWordBuild { get; set; } = "firstname-exclude-word-build.txt";
 

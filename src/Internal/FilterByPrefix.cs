@@ -7,7 +7,7 @@ namespace Polar.NameExplorer.Internal
     internal class FilterByPrefix
     {
         /// <summary>
-        /// Methods analyzes LasName some last tokens, if they are Prefixes that they have the country taken accotding country devined by first name tokens.
+        /// Analyzes the last-name tokens: where they hold prefixes, the name after them must share a country with the first prefix.
         /// </summary>
         public static List<CaptureNameData> DeleteByPrefix(List<CaptureNameData> captureNames)
         {
@@ -52,7 +52,7 @@ namespace Polar.NameExplorer.Internal
             if (prefixItemData == null)
                 return true;
 
-            //chackin if some country is in nameTokensAfterPrefixLast.FirstOrDefault() and checking if is in prefixItemData.Country 
+            //checking if some country of nameTokensAfterPrefixLast.FirstOrDefault() is in prefixItemData.Country
             if (!nameTokensAfterPrefixLast.FirstOrDefault().CountryElements.Any(d => prefixItemData.Country.Any(s => s == d.Country)))
                 return false;
             return true;

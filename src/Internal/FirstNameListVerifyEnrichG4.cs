@@ -44,7 +44,7 @@ namespace Polar.NameExplorer.Internal
         }
         
         /// <summary>
-        ///     verificare calcule nameList and ExcludedWiord lists for NamePhrase like "Mary-Ann McDesperado" by Ngram.
+        ///     Checks the name lists and the excluded-word lists for NamePhrase like "Mary-Ann McDesperado" by Ngram.
         /// </summary>
         /// <param name="namePhrase"></param>
         /// <param name="paramBagData"></param>
@@ -84,7 +84,7 @@ namespace Polar.NameExplorer.Internal
 
        
         /// <summary>
-        ///     verificare calcule nameList and ExcludedWiord lists for NamePhrase like "Mary-Ann" by Ngram.
+        ///     Checks the name lists and the excluded-word lists for NamePhrase like "Mary-Ann" by Ngram.
         /// </summary>
         /// <param name="namePhraseText"></param>
         /// <param name="namePhrase"></param>
@@ -92,7 +92,7 @@ namespace Polar.NameExplorer.Internal
         /// <returns></returns>
         private static bool CheckNamePhraseTextOverNameLists(string namePhraseText, NamePhraseData namePhrase, ParamBagData paramBagData)
         {
-            // direct redaing FirstNamesMain by namePhraseText
+            // direct reading FirstNamesMain by namePhraseText
             if (paramBagData.NameLists.FirstNamesMain.TryGetValue(namePhrase.Text, out var firstNamesMainData))
             {
                 namePhrase.ValidatedPart.IsInNameList = true;
@@ -100,7 +100,7 @@ namespace Polar.NameExplorer.Internal
                 return true;
             }
 
-            // direct redaing FirstNamesMainFolded by namePhraseText
+            // direct reading FirstNamesMainFolded by namePhraseText
             if (paramBagData.NameLists.FirstNamesMainFolded.TryGetValue(namePhrase.Text, out var firstNamesMainFoldedData))
             {
                 namePhrase.ValidatedPart.IsInNameList = true;
@@ -114,7 +114,7 @@ namespace Polar.NameExplorer.Internal
             // lookups above.
             if (normalizedNameToken != namePhrase.Text)
             {
-                // direct redaing FirstNamesMain by NormalizedNameToken
+                // direct reading FirstNamesMain by NormalizedNameToken
                 if (paramBagData.NameLists.FirstNamesMain.TryGetValue(normalizedNameToken, out var firstNamesMainData2))
                 {
                     namePhrase.ValidatedPart.IsInNameList = true;
@@ -122,7 +122,7 @@ namespace Polar.NameExplorer.Internal
                     return true;
                 }
 
-                // direct redaing FirstNamesMainFolded by NormalizedNameToken
+                // direct reading FirstNamesMainFolded by NormalizedNameToken
                 if (paramBagData.NameLists.FirstNamesMainFolded.TryGetValue(normalizedNameToken, out var firstNamesMainDataFolded2))
                 {
                     namePhrase.ValidatedPart.IsInNameList = true;
@@ -142,7 +142,7 @@ namespace Polar.NameExplorer.Internal
 
 
         /// <summary>
-        ///     verificare calcule NameList and ExcludedWiord lists for NameToken.
+        ///     Checks the name lists and the excluded-word lists for NameToken.
         /// </summary>
         /// <param name="nameTokenData"></param>
         /// <param name="paramBagData"></param>
@@ -155,7 +155,7 @@ namespace Polar.NameExplorer.Internal
                 return;
             }
 
-            // direct redaing first_name_main by nameToken.Text
+            // direct reading first_name_main by nameToken.Text
             if (paramBagData.NameLists.FirstNamesMain.TryGetValue(nameTokenData.Text, out var firstNamesMainData))
             {
                 nameTokenData.ValidatedPart.IsInNameList = true;
@@ -165,7 +165,7 @@ namespace Polar.NameExplorer.Internal
             else
             {
 
-                // direct redaing first_name_main by nameToken.Text
+                // direct reading first_name_main by nameToken.Text
                 if (paramBagData.NameLists.FirstNamesMainFolded.TryGetValue(nameTokenData.Text,
                     out var firstNamesMainDataFolded))
                 {
@@ -178,7 +178,7 @@ namespace Polar.NameExplorer.Internal
                     var normalizedNameToken = AsciiConverter.FoldToASCII(nameTokenData.Text);
                     if (normalizedNameToken != nameTokenData.Text)
                     {
-                        // direct redaing first_name_main by NormalizedNameToken
+                        // direct reading first_name_main by NormalizedNameToken
                         if (paramBagData.NameLists.FirstNamesMain.TryGetValue(normalizedNameToken,
                             out var firstNamesMainData2))
                         {
@@ -189,7 +189,7 @@ namespace Polar.NameExplorer.Internal
                         }
                         else
                         {
-                            // direct redaing first_name_main by NormalizedNameToken
+                            // direct reading first_name_main by NormalizedNameToken
                             if (paramBagData.NameLists.FirstNamesMainFolded.TryGetValue(normalizedNameToken,
                                 out var firstNamesMainData3))
                             {

@@ -41,7 +41,7 @@ namespace Polar.NameExplorer.Internal
             VerifyEnrichNamePhraseAsMultiNameAndHyphen(namePhrase, paramBagData);
         }
         /// <summary>
-        ///     verificare calcule nameList and ExcludedWiord lists for NamePhrase like "Mary-Ann McDesperado" by Ngram.
+        ///     Checks the name lists and the excluded-word lists for NamePhrase like "Mary-Ann McDesperado" by Ngram.
         /// </summary>
         /// <param name="namePhrase"></param>
         /// <param name="paramBagData"></param>
@@ -79,7 +79,7 @@ namespace Polar.NameExplorer.Internal
         }
 
         /// <summary>
-        ///     verificare calcule NameList and ExcludedWiord lists for NamePhrase like "Mary-Ann" by Ngram.
+        ///     Checks the name lists and the excluded-word lists for NamePhrase like "Mary-Ann" by Ngram.
         /// </summary>
         /// <param name="namePhraseText"></param>
         /// <param name="namePhrase"></param>
@@ -87,7 +87,7 @@ namespace Polar.NameExplorer.Internal
         /// <returns></returns>
         private static bool CheckNamePhraseTextOverNameLists(string namePhraseText, NamePhraseData namePhrase, ParamBagData paramBagData)
         {
-            // direct redaing last_name_main by namePhraseText
+            // direct reading last_name_main by namePhraseText
             if (paramBagData.NameLists.LastNamesMain.TryGetValue(namePhrase.Text, out var lastNamesMainData))
             {
                 namePhrase.ValidatedPart.IsInNameList = true;
@@ -95,7 +95,7 @@ namespace Polar.NameExplorer.Internal
                 return true;
             }
 
-            // direct redaing last_name_main by namePhraseText
+            // direct reading last_name_main by namePhraseText
             if (paramBagData.NameLists.LastNamesFolded.TryGetValue( namePhrase.Text, out var lastNamesMainFoldedData))
             {
                 namePhrase.ValidatedPart.IsInNameList = true;
@@ -109,7 +109,7 @@ namespace Polar.NameExplorer.Internal
             // lookups above.
             if (normalizedNameToken != namePhrase.Text)
             {
-                // direct redaing last_name_main by NormalizedNameToken
+                // direct reading last_name_main by NormalizedNameToken
                 if (paramBagData.NameLists.LastNamesMain.TryGetValue(normalizedNameToken, out var lastNamesMainData2))
                 {
                     namePhrase.ValidatedPart.IsInNameList = true;
@@ -117,7 +117,7 @@ namespace Polar.NameExplorer.Internal
                     return true;
                 }
 
-                // direct redaing last_name_main by NormalizedNameToken
+                // direct reading last_name_main by NormalizedNameToken
                 if (paramBagData.NameLists.LastNamesFolded.TryGetValue(normalizedNameToken, out var lastNamesMainDataFolded2))
                 {
                     namePhrase.ValidatedPart.IsInNameList = true;
@@ -135,7 +135,7 @@ namespace Polar.NameExplorer.Internal
 
 
         /// <summary>
-        ///     verificare calcule NameList and ExcludedWiord lists for NameToken.
+        ///     Checks the name lists and the excluded-word lists for NameToken.
         /// </summary>
         /// <param name="nameTokenData"></param>
         /// <param name="paramBagData"></param>
@@ -149,7 +149,7 @@ namespace Polar.NameExplorer.Internal
                 return true;
             }
 
-            // direct redaing last_name_main by nameToken.Text   
+            // direct reading last_name_main by nameToken.Text   
             if (paramBagData.NameLists.LastNamesMain.TryGetValue(nameTokenData.Text, out var lastNamesMainData))
             {
                 nameTokenData.ValidatedPart.IsInNameList = true;
@@ -157,7 +157,7 @@ namespace Polar.NameExplorer.Internal
             }
             else
             {
-                // direct redaing last_name_main by nameToken.Text
+                // direct reading last_name_main by nameToken.Text
                 if (paramBagData.NameLists.LastNamesFolded.TryGetValue(nameTokenData.Text,
                     out var lastNamesMainFoldedData))
                 {
@@ -169,7 +169,7 @@ namespace Polar.NameExplorer.Internal
                     var normalizedNameToken = AsciiConverter.FoldToASCII(nameTokenData.Text);
                     if (normalizedNameToken != nameTokenData.Text)
                     {
-                        // direct redaing last_name_main by NormalizedNameToken
+                        // direct reading last_name_main by NormalizedNameToken
                         if (paramBagData.NameLists.LastNamesMain.TryGetValue(normalizedNameToken,
                             out var lastNamesMainData2))
                         {
@@ -178,7 +178,7 @@ namespace Polar.NameExplorer.Internal
                         }
                         else
                         {
-                            // direct redaing last_name_main by NormalizedNameToken
+                            // direct reading last_name_main by NormalizedNameToken
                             if (paramBagData.NameLists.LastNamesFolded.TryGetValue(normalizedNameToken,
                                 out var lastNamesMainDataFolded2))
                             {

@@ -21,7 +21,7 @@ namespace Polar.NameExplorer.Internal
                 return false;
             if (middleFirstNames.Count != middleLastNames.Count)
                 return false;
-            //calculationScole
+            //score calculation
             List<NamePhraseData> moveToFirstNames = new List<NamePhraseData>();
             List<NamePhraseData> moveToLastNames = new List<NamePhraseData>();
             // Once set to 1, the decision sticks and every later pair goes to last without

@@ -104,7 +104,7 @@ namespace Polar.NameExplorer.Internal
 
 
         /// <summary>
-        ///     Words spliters
+        ///     Word splitters
         /// </summary>
         private static char[] _wordSplitters
         {

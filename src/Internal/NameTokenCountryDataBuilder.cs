@@ -14,7 +14,7 @@ namespace Polar.NameExplorer.Internal
         internal static void CalculateCountryElementsForNameToken(NameTokenData nameToken, Dictionary<string, CountryNameListData> countriesNameList, ParamBagData paramBagData)
         {
             var nameListData = nameToken?.DataPointData?.NameListPartOfName;
-            if (nameListData == null) return; // do noot rebuld ambigous names they count zero for nameToken.CountryElements not contributes to total name frequency 
+            if (nameListData == null) return; // do not rebuild ambiguous names: they count zero in nameToken.CountryElements and add nothing to the total name frequency
             IEnumerable<NameSourceGenericData> filteredDataOfOneNameFromNameList = null;
             // The third argument only carries the result; every branch overwrites it.
             filteredDataOfOneNameFromNameList = CutTopNameListItem(paramBagData, nameListData, filteredDataOfOneNameFromNameList);
@@ -34,7 +34,7 @@ namespace Polar.NameExplorer.Internal
         public static IEnumerable<NameSourceGenericData> CutTopNameListItem(ParamBagData paramBagData, List<NameSourceGenericData> oneNameFromNameList, IEnumerable<NameSourceGenericData> filteredDataOfOneNameFromNameList)
         {
             IEnumerable<NameSourceGenericData> topDataOfOneNameFromNameList = oneNameFromNameList.OrderByDescending(d => d.Frequency);
-            if (paramBagData.ConfigNameExtractor.MaxCountryElements > 0) // if exists limit take befor limitem items
+            if (paramBagData.ConfigNameExtractor.MaxCountryElements > 0) // with a limit, take the items up to it
             {
                 filteredDataOfOneNameFromNameList = topDataOfOneNameFromNameList.Take(paramBagData.ConfigNameExtractor.MaxCountryElements);
             }

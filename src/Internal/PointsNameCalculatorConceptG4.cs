@@ -33,7 +33,7 @@ namespace Polar.NameExplorer.Internal
                     }
                 }
                 catch (Exception)
-                { // if any exc in one cyrcle nex cyrrcle will procede
+                { // an exception in one item lets the loop go on with the next
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace Polar.NameExplorer.Internal
                 return;
             }
 
-            if (nameToken.ValidatedPart.IsInNameList) // 1 = 100 percent if is icluded in one the names list
+            if (nameToken.ValidatedPart.IsInNameList) // 1 = 100 percent if it is included in one of the name lists
             {
                 nameToken.Points = 1f;
                 return;
@@ -110,7 +110,7 @@ namespace Polar.NameExplorer.Internal
 
             scorePoints = MLPointsCalculation(nameToken, scorePoints, maxPoints, minPoints, out int itemToCount);
 
-            // if DID taggers are applaid normalize the sum by the count of items
+            // if DID taggers are applied normalize the sum by the count of items
             // IsMlDid is set true after application of any DID tagger
             if (nameToken.ValidatedPart.IsMlDid)
             {
@@ -144,7 +144,7 @@ namespace Polar.NameExplorer.Internal
                 return;
             }
 
-            if (nameToken.ValidatedPart.IsInNameList) // 100 points = 100 percent if is icluded in one the names list
+            if (nameToken.ValidatedPart.IsInNameList) // 100 points = 100 percent if it is included in one of the name lists
             {
                 scorePoints += maxPoints;
             }
@@ -155,7 +155,7 @@ namespace Polar.NameExplorer.Internal
 
             scorePoints = MLPointsCalculation(nameToken, scorePoints, maxPoints, minPoints, out int itemToCount);
 
-            // if DID taggers are applaid normalize the sum by the count of items
+            // if DID taggers are applied normalize the sum by the count of items
             // IsMlDid is set true after application of any DID tagger
             if (nameToken.ValidatedPart.IsMlDid)
             {

@@ -25,7 +25,7 @@ namespace Polar.NameExplorer.Internal
 
                 }
                 catch (Exception)
-                { // if any exc in one cyrcle nex cyrrcle will procede
+                { // an exception in one item lets the loop go on with the next
                 }
             }
             return recognizedNames;
@@ -51,7 +51,7 @@ namespace Polar.NameExplorer.Internal
 
                 }
                 catch (Exception)
-                { // if any exc in one cyrcle nex cyrrcle will procede
+                { // an exception in one item lets the loop go on with the next
                     recognizedNames.Add(one);
                 }
             }
