@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Security.Cryptography;
 using Polar.NameExplorer.Internal;
 
 namespace Polar.NameExplorer.Internal

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Catalyst;
 
 namespace Polar.NameExplorer.Internal
 {

@@ -1,5 +1,3 @@
-using CsvHelper.Configuration;
-
 namespace Polar.NameExplorer.Internal
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Linq;
-using Catalyst;
 
 namespace Polar.NameExplorer.Internal
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Catalyst;
-using NameParser;
 
 namespace Polar.NameExplorer.Internal
 {
