@@ -11,7 +11,7 @@ namespace Polar.NameExplorer.Internal
         /// Joins adjacent phrases, first in the first-name field and then in the last-name field.
         /// The results are appended after the existing alternates, which stay.
         /// </summary>
-        internal static void GeneratorMultiNameAlternateItems(ParseName inParseName)
+        internal static void GenerateMultiNameAlternateItems(ParseName inParseName)
         {
             bool flagFirstLastNameField = false;
 
@@ -102,7 +102,7 @@ namespace Polar.NameExplorer.Internal
         /// rest to the last name, for k=1..n-1. Example: A B C gives [A | B C] and [A B | C]. Zero
         /// or one phrase yields none.
         /// </summary>
-        internal static void GeneratorOneNameWordAlternateItems(ParseName parseName, List<NamePhraseData> namePhrases)
+        internal static void GenerateOneNameWordAlternateItems(ParseName parseName, List<NamePhraseData> namePhrases)
         {
             ParseName tempParseName = CreateReadyParseName(parseName);
             int outBeginIndex = 1;

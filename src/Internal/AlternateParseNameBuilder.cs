@@ -22,7 +22,7 @@ namespace Polar.NameExplorer.Internal
 
         private static void BuildAlternateNames(ParseName parseName, ParamBagData paramBagData)
         {
-            GeneratorAllAlternateItems(parseName, paramBagData);
+            GenerateAllAlternateItems(parseName, paramBagData);
 
         }
 
@@ -30,7 +30,7 @@ namespace Polar.NameExplorer.Internal
         /// Order matters. One-word splits fill AlternateParseNames, the multi-name pass reads and
         /// extends that list, the hyphen pass follows, and cleaning filters everything produced.
         /// </summary>
-        private static void GeneratorAllAlternateItems(ParseName parseName, ParamBagData paramBagData)
+        private static void GenerateAllAlternateItems(ParseName parseName, ParamBagData paramBagData)
         {
             // First, middle and last phrases are flattened into one sequence, so alternates
             // redistribute middle phrases between first and last only.
@@ -40,11 +40,11 @@ namespace Polar.NameExplorer.Internal
                 parseName.LastNameField
                  });
 
-            AlternateNameGenerator.GeneratorOneNameWordAlternateItems(parseName, namePhrases);
+            AlternateNameGenerator.GenerateOneNameWordAlternateItems(parseName, namePhrases);
 
-            AlternateNameGenerator.GeneratorMultiNameAlternateItems(parseName);
+            AlternateNameGenerator.GenerateMultiNameAlternateItems(parseName);
 
-            HyphenAlternateNameGenerator.GeneratorHyphenMultiNameAlternateItems(parseName, paramBagData);
+            HyphenAlternateNameGenerator.GenerateHyphenMultiNameAlternateItems(parseName, paramBagData);
 
             CleanAlternateItems(parseName);
         }

@@ -18,24 +18,24 @@ namespace Polar.NameExplorer.Internal
                 parseName.TitleField = new NameFieldData();
                 
                 // All title words stay in one phrase, so they are never classified as initials.
-                var namePhraseData1 = SplitTextToOneNamePhrase(parsed.Title, NameTokenData.TypeConst.title);
-                parseName.TitleField.NamePhrases.Add(namePhraseData1);
+                var namePhraseData = SplitTextToOneNamePhrase(parsed.Title, NameTokenData.TypeConst.title);
+                parseName.TitleField.NamePhrases.Add(namePhraseData);
             }
 
             if (!string.IsNullOrWhiteSpace(parsed.First))
             {
                 parseName.FirstNameField = new NameFieldData();
                 
-                List<NamePhraseData> namePhraseDataList2 = SplitTextToManyNamePhrases(parsed.First, NameTokenData.TypeConst.name);
-                parseName.FirstNameField.NamePhrases.AddRange(namePhraseDataList2);
+                List<NamePhraseData> namePhraseDataList = SplitTextToManyNamePhrases(parsed.First, NameTokenData.TypeConst.name);
+                parseName.FirstNameField.NamePhrases.AddRange(namePhraseDataList);
             }
             
             if (!string.IsNullOrWhiteSpace(parsed.Middle))
             {
                 parseName.MiddleNameField = new NameFieldData();
                 
-                List<NamePhraseData> namePhraseDataList2 = SplitTextToManyNamePhrases(parsed.Middle, NameTokenData.TypeConst.name);
-                parseName.MiddleNameField.NamePhrases.AddRange(namePhraseDataList2);
+                List<NamePhraseData> namePhraseDataList = SplitTextToManyNamePhrases(parsed.Middle, NameTokenData.TypeConst.name);
+                parseName.MiddleNameField.NamePhrases.AddRange(namePhraseDataList);
             }
 
             // With prefixes, the last-name field is created even when the base is blank, and the
@@ -48,9 +48,9 @@ namespace Polar.NameExplorer.Internal
                     parseName.LastNameField = new NameFieldData();
                     
                     // Only LastBase is split into phrases; Last is checked just for blankness.
-                    List<NamePhraseData> namePhraseDataList2 = SplitTextToManyNamePhrases(parsed.LastBase, NameTokenData.TypeConst.name);
+                    List<NamePhraseData> namePhraseDataList = SplitTextToManyNamePhrases(parsed.LastBase, NameTokenData.TypeConst.name);
 
-                    parseName.LastNameField.NamePhrases.AddRange(namePhraseDataList2);
+                    parseName.LastNameField.NamePhrases.AddRange(namePhraseDataList);
                 }
             }
             else
@@ -59,13 +59,13 @@ namespace Polar.NameExplorer.Internal
                 
                 // All prefix words go into one phrase typed as prefix, so they are never marked as
                 // initials.
-                NamePhraseData namePhraseData2 = SplitTextToOneNamePhrase(parsed.LastPrefixes, NameTokenData.TypeConst.prefixe);
-                parseName.LastNameField.NamePhrases.Add(namePhraseData2);
+                NamePhraseData prefixNamePhraseData = SplitTextToOneNamePhrase(parsed.LastPrefixes, NameTokenData.TypeConst.prefixe);
+                parseName.LastNameField.NamePhrases.Add(prefixNamePhraseData);
 
                 if (!string.IsNullOrWhiteSpace(parsed.Last) && !string.IsNullOrWhiteSpace(parsed.LastBase))
                 {
-                    List<NamePhraseData> namePhraseDataList2 = SplitTextToManyNamePhrases(parsed.LastBase, NameTokenData.TypeConst.name);
-                    parseName.LastNameField.NamePhrases.AddRange(namePhraseDataList2);
+                    List<NamePhraseData> namePhraseDataList = SplitTextToManyNamePhrases(parsed.LastBase, NameTokenData.TypeConst.name);
+                    parseName.LastNameField.NamePhrases.AddRange(namePhraseDataList);
                 }
             }
 
@@ -73,8 +73,8 @@ namespace Polar.NameExplorer.Internal
             {
                 parseName.QualifierField = new NameFieldData();
 
-                var namePhraseData1 = SplitTextToOneNamePhrase(parsed.Suffix, NameTokenData.TypeConst.qualifier);
-                parseName.QualifierField.NamePhrases.Add(namePhraseData1);
+                var namePhraseData = SplitTextToOneNamePhrase(parsed.Suffix, NameTokenData.TypeConst.qualifier);
+                parseName.QualifierField.NamePhrases.Add(namePhraseData);
             }
         }
 
@@ -93,11 +93,11 @@ namespace Polar.NameExplorer.Internal
             // A single word needs no splitting.
             if (!text.Contains('-') && !text.Contains(' '))
             {
-                var namePhraseData1 = CreateOneNamePhrase(text, type);
+                var namePhraseData = CreateOneNamePhrase(text, type);
                 
                 var namePhraseDataList = new List<NamePhraseData>();
-                if(namePhraseData1 != null)
-                    namePhraseDataList.Add(namePhraseData1);
+                if(namePhraseData != null)
+                    namePhraseDataList.Add(namePhraseData);
                     
                 return namePhraseDataList;
             }
@@ -119,14 +119,14 @@ namespace Polar.NameExplorer.Internal
                         // Empty pieces from doubled hyphens are removed, but the phrase text keeps
                         // the hyphens as written. For example, "Anna--Maria" keeps that text and
                         // has two tokens.
-                        var namePhraseData1 = CreateOneNamePhraseFromManyWords(namePhrase.Split('-', StringSplitOptions.RemoveEmptyEntries), namePhrase, type);
-                        if (namePhraseData1 != null) namePhraseDataList.Add(namePhraseData1);
+                        var namePhraseData = CreateOneNamePhraseFromManyWords(namePhrase.Split('-', StringSplitOptions.RemoveEmptyEntries), namePhrase, type);
+                        if (namePhraseData != null) namePhraseDataList.Add(namePhraseData);
                     }
                     else
                     {
-                        var namePhraseData1 = CreateOneNamePhrase(namePhrase, type);
-                        if(namePhraseData1 != null) 
-                            namePhraseDataList.Add(namePhraseData1);
+                        var namePhraseData = CreateOneNamePhrase(namePhrase, type);
+                        if(namePhraseData != null) 
+                            namePhraseDataList.Add(namePhraseData);
                     }
                 }
                 return namePhraseDataList;
@@ -138,9 +138,9 @@ namespace Polar.NameExplorer.Internal
                 string[] splitedText = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 foreach (string word in splitedText)
                 {
-                    var namePhraseData1 = CreateOneNamePhrase(word, type);
-                    if(namePhraseData1 != null) 
-                        namePhraseDataList.Add(namePhraseData1);
+                    var namePhraseData = CreateOneNamePhrase(word, type);
+                    if(namePhraseData != null) 
+                        namePhraseDataList.Add(namePhraseData);
                 }
                 return namePhraseDataList;
             }

@@ -11,7 +11,7 @@ namespace Polar.NameExplorer.Internal
     /// </summary>
     internal class HyphenAlternateNameGenerator
     {
-        internal static void GeneratorHyphenMultiNameAlternateItems(ParseName inParseName, ParamBagData paramBagData)
+        internal static void GenerateHyphenMultiNameAlternateItems(ParseName inParseName, ParamBagData paramBagData)
         {
             // New readings are collected first and added after each loop, because adding to
             // AlternateParseNames while enumerating it would throw.

@@ -64,20 +64,20 @@ namespace Polar.NameExplorer.Internal
 
         private static bool DeleteSubsetsIteration(List<CaptureNameData> sourceNames, List<CaptureNameData> finalResults)
         {
-            var isHaveRemovedItem = false;
+            var hasRemovedItem = false;
             foreach (var captureNameData in sourceNames)
             {
                 // Captures that are standalone are added inside the check. Captures that have a
                 // parent are skipped here, because the parent's group handles them.
-                if (!CheckIsHaveParentOrChild(sourceNames, finalResults, captureNameData))
+                if (!CheckHasParentOrChild(sourceNames, finalResults, captureNameData))
                 {
                     // The result is assigned rather than combined, so it reflects only the last
                     // top-level capture that had children.
-                    isHaveRemovedItem = DeduplicateChildrenFromThisItem(sourceNames, finalResults, captureNameData);
+                    hasRemovedItem = DeduplicateChildrenFromThisItem(sourceNames, finalResults, captureNameData);
                 }
             }
 
-            return isHaveRemovedItem;
+            return hasRemovedItem;
         }
 
         private static bool DeduplicateChildrenFromThisItem(
@@ -225,7 +225,7 @@ namespace Polar.NameExplorer.Internal
             return false;
         }
 
-        private static bool CheckIsHaveParentOrChild(List<CaptureNameData> sourceNames,
+        private static bool CheckHasParentOrChild(List<CaptureNameData> sourceNames,
             List<CaptureNameData> finalResults, CaptureNameData captureNameData )
         {
             // Captures that overlap without either containing the other are neither parent nor

@@ -26,24 +26,24 @@ namespace Polar.NameExplorer.Internal
 
             if (string.IsNullOrWhiteSpace(preparedFullName))
             {
-                CaptureNameData cd = new CaptureNameData();
-                cd.PersonNameData = new PersonNameData { Original = fullName };
-                cd.Begin = 0;
-                cd.End = fullName.Length-1;
-                cd.PersonNameData.ParseName.OriginalName = fullName;
-                return cd;
+                CaptureNameData captureNameData = new CaptureNameData();
+                captureNameData.PersonNameData = new PersonNameData { Original = fullName };
+                captureNameData.Begin = 0;
+                captureNameData.End = fullName.Length-1;
+                captureNameData.PersonNameData.ParseName.OriginalName = fullName;
+                return captureNameData;
             }
 
             PersonNameData personNameData = FullNameParser.ParseFullNameSimple(preparedFullName);
 
             if (personNameData == null)
             {
-                CaptureNameData cd = new CaptureNameData();
-                cd.PersonNameData = new PersonNameData { Original = fullName };
-                cd.Begin = 0;
-                cd.End = fullName.Length - 1;
-                cd.PersonNameData.ParseName.OriginalName = fullName;
-                return cd;
+                CaptureNameData captureNameData = new CaptureNameData();
+                captureNameData.PersonNameData = new PersonNameData { Original = fullName };
+                captureNameData.Begin = 0;
+                captureNameData.End = fullName.Length - 1;
+                captureNameData.PersonNameData.ParseName.OriginalName = fullName;
+                return captureNameData;
             }
 
             CaptureNameData capturedName = new CaptureNameData();

@@ -13,13 +13,13 @@ internal class PathHandler {
     }
 
     /// <summary>
-    /// countrie is used as a folder segment exactly as given. For example, "US" with "x.csv" gives
+    /// country is used as a folder segment exactly as given. For example, "US" with "x.csv" gives
     /// .../sources/countries/US/x.csv.
     /// </summary>
-    public static string GetSourceCountriesPath(string countrie, string fileName) {
+    public static string GetSourceCountriesPath(string country, string fileName) {
         var dataDir = GetAppDir();
 
-        return Path.Combine(dataDir, FolderConst.Data, FolderConst.PersonNameParser, FolderConst.sources, FolderConst.countries, countrie, fileName);
+        return Path.Combine(dataDir, FolderConst.Data, FolderConst.PersonNameParser, FolderConst.sources, FolderConst.countries, country, fileName);
     }
 
     public static string GetSourceGlobalPath() {

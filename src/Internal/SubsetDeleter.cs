@@ -64,52 +64,52 @@ namespace Polar.NameExplorer.Internal {
             foreach (var currentCapture in sourceNames) {
 
                 // Includes captures containing the current one, itself among them.
-                var capList = sourceNames.FindAll(d => currentCapture.Begin >= d.Begin && currentCapture.End <= d.End);
-                var capList2 = sourceNames.FindAll(d => currentCapture.Begin <= d.Begin && currentCapture.End >= d.End);
+                var topCandidates = sourceNames.FindAll(d => currentCapture.Begin >= d.Begin && currentCapture.End <= d.End);
+                var downCandidates = sourceNames.FindAll(d => currentCapture.Begin <= d.Begin && currentCapture.End >= d.End);
 
                 // Removes every capture with exactly the same span, so equal spans never count as
                 // containing each other.
-                var items1 = capList.FindAll(d => !(d.Begin == currentCapture.Begin && d.End == currentCapture.End));
-                var items2 = capList2.FindAll(d => !(d.Begin == currentCapture.Begin && d.End== currentCapture.End));
+                var topWithoutThisItem = topCandidates.FindAll(d => !(d.Begin == currentCapture.Begin && d.End == currentCapture.End));
+                var downWithoutThisItem = downCandidates.FindAll(d => !(d.Begin == currentCapture.Begin && d.End== currentCapture.End));
 
                 // Neither contained nor containing: kept as is.
-                if ( items1.Count==0 && items2.Count==0 ) {
+                if ( topWithoutThisItem.Count==0 && downWithoutThisItem.Count==0 ) {
                     results.Add(currentCapture);
                     continue;
                 }
 
                 // A contained capture is decided by the capture that contains it, not here.
-                if(items1.Count > 0) { continue; }
+                if(topWithoutThisItem.Count > 0) { continue; }
 
                 // The group is the current capture plus every span strictly inside it, at any
                 // depth.
-                var itemsSubBegining = sourceNames
+                var itemsSubBeginning = sourceNames
                     .FindAll(d => currentCapture.Begin <= d.Begin && currentCapture.End >= d.End)
                     .FindAll(d => !(d.Begin == currentCapture.Begin && d.End == currentCapture.End));
 
 
-                temporaryList.AddRange(itemsSubBegining);
+                temporaryList.AddRange(itemsSubBeginning);
                 temporaryList.Add(currentCapture);
 
-                // The group always has at least two members here, since items2 was non-empty.
+                // The group always has at least two members here, since downWithoutThisItem was non-empty.
                 if(temporaryList.Count > 1) {
                     wasChanged = true;
-                    var temp1 = temporaryList.OrderByDescending(s => s.PersonNameData.PointScoreNameData.TotalNamePoints).ToList();
+                    var candidatesOrdered = temporaryList.OrderByDescending(s => s.PersonNameData.PointScoreNameData.TotalNamePoints).ToList();
 
-                    if (temp1.Count()>1) {
-                        CaptureNameData firstItem = temp1.First();
+                    if (candidatesOrdered.Count()>1) {
+                        CaptureNameData firstItem = candidatesOrdered.First();
                         // On a top-score tie the longest full name wins; if lengths also tie, the
                         // earlier item wins (contained spans in source order, then the current
                         // capture).
-                        var list2 = temp1.FindAll(d => d.PersonNameData.PointScoreNameData.TotalNamePoints == firstItem.PersonNameData.PointScoreNameData.TotalNamePoints).ToList();
-                        if(list2.Count() > 1) {                         
-                            var biggestFullName=list2.OrderByDescending(s => s.PersonNameData.FullName.Length).First();//If points are the same, pick the longest full name.
+                        var candidatesWithMostRateItem = candidatesOrdered.FindAll(d => d.PersonNameData.PointScoreNameData.TotalNamePoints == firstItem.PersonNameData.PointScoreNameData.TotalNamePoints).ToList();
+                        if(candidatesWithMostRateItem.Count() > 1) {                         
+                            var biggestFullName=candidatesWithMostRateItem.OrderByDescending(s => s.PersonNameData.FullName.Length).First();//If points are the same, pick the longest full name.
                             results.Add(biggestFullName);
                         } else {
                             results.Add(firstItem);
                         }
                     } else {                        
-                        results.Add(temp1.First());
+                        results.Add(candidatesOrdered.First());
                     }
                 } else if (temporaryList.Count == 1) {
                     results.AddRange(temporaryList);

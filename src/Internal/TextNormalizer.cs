@@ -155,9 +155,9 @@ namespace Polar.NameExplorer.Internal {
 
             // Capitalizes each hyphen part: "anna-maria smith" becomes "Anna-Maria Smith".
             // Repeated hyphens collapse, so "a--b" becomes "A-B".
-            var wordByLineSlash = result.Split('-', StringSplitOptions.RemoveEmptyEntries).ToList();
+            var wordsByHyphen = result.Split('-', StringSplitOptions.RemoveEmptyEntries).ToList();
             result = string.Empty;
-            foreach(var word in wordByLineSlash) {
+            foreach(var word in wordsByHyphen) {
                 result += "-" + word.First().ToString().ToUpper() + word.Substring(1);
             }
             result = result.Trim();
