@@ -72,8 +72,6 @@ internal class EnricherDataWithML {
 
                         mlCaptureNameData.PersonNameData.Original = writtenName;
 
-                        VerifyEnrichOverNameListConceptG4.VerifyEnrichDataOneExt(mlCaptureNameData.PersonNameData.ParseName, paramBagData);
-
                         //add the ml data to the ngram list positionally
                         ngramCaptureNames.Add(mlCaptureNameData);
 

@@ -51,6 +51,10 @@ namespace Polar.NameExplorer.Tests
             AssertJohnSmithAndMariaGarcia(analytics.ExtractNames(Text, new ConfigNameExtractorData { UseMlPosNerParser = false }));
             AssertJohnSmithAndMariaGarcia(analytics.ExtractNames(Text, new ConfigNameExtractorData { UseNgramTextParser = false }));
 
+            var middleName = Assert.Single(analytics.ExtractNames("Last week Anna Maria Smith Garcia opened the new library in our town.", new ConfigNameExtractorData { UseNgramTextParser = false }).ParseNames);
+            Assert.Equal("Anna Maria Smith Garcia", middleName.FullName);
+            Assert.Equal("Smith Garcia", middleName.LastName);
+
             Assert.Same(instanceConfig, analytics.ConfigNameExtractor);
             Assert.True(instanceConfig.UseNgramTextParser && instanceConfig.UseMlPosNerParser);
         }
