@@ -89,7 +89,7 @@ namespace Polar.NameExplorer
             var ngramOverPosNer = resultNgram;
             // ML results are merged into the n-gram list. Only that list goes on through the rest
             // of the pipeline.
-            EnricherDataWithML.EnrichPosNerToNgramData(resultPosNer, ngramOverPosNer, paramBagData);
+            EnricherDataWithML.EnrichPosNerToNgramData(resultPosNer, ngramOverPosNer);
             if (isPointBeforeFilter)
             {
                 AlternateParseNameBuilder.BuildAlternateParseNames(ngramOverPosNer, paramBagData);

@@ -12,7 +12,7 @@ internal class EnricherDataWithML {
     /// and tags only its tokens that lie inside 10–20. An n-gram with exactly the same span falls
     /// in both groups.
     /// </summary>
-    public static void EnrichPosNerToNgramData(List<CaptureNameData> mlCaptureNames, List<CaptureNameData> ngramCaptureNames, ParamBagData paramBagData) {
+    public static void EnrichPosNerToNgramData(List<CaptureNameData> mlCaptureNames, List<CaptureNameData> ngramCaptureNames) {
         
         //Any recs found by ml
         if (ngramCaptureNames == null || mlCaptureNames == null || !mlCaptureNames.Any()) {
